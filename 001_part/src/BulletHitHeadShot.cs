@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class BulletHitHeadShot : MonoBehaviour
+{
+	public CharacterPublics CP;
+
+	public void OnBulletHit (float BulletDamage, Vector3 P, GameObject Shooter)
+	{
+		CP.OnHeadShot(collider, Shooter, BulletDamage);
+		if (GraphicManager.GraphicLevel > Statics.Lvl_Blood)
+			MNGR.PM.GetObject(PoolObj.Blood).GetComponent<Blood>().Init(P,Shooter.transform.position,1.5f);
+	}
+}

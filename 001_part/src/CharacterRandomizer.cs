@@ -1,0 +1,130 @@
+using UnityEngine;
+
+public class CharacterRandomizer : MonoBehaviour {
+    public GameObject[] ABodies;
+    public GameObject[] AHeads;
+
+    public GameObject[] BBodies;
+    public GameObject[] BHeads;
+    public GameObject[] BEyes;
+
+
+    public Texture[] ABodyTextures;
+    public Texture[] BBodyTextures;
+
+
+    public Texture[] AHeadTextures;
+    public Texture[] BHeadTextures;
+
+    public bool Randomize = true;
+
+    public int[] Visuals = new int[4];
+    void Start() {
+        if (Randomize) {
+            GenerateCharcter();
+            CharacterPublics CP = GetComponent<CharacterPublics>();
+            if (CP != null) {
+                CP.Visuals = Visuals;
+            }
+        } else {
+            GenerateCharcter(Visuals);
+        }
+    }
+    void GenerateCharcter() {
+        int att = Random.Range(0, 2);
+        Visuals[0] = att;
+        if ((Visuals[1] = Random.Range(0, 2)) == 0) {
+            foreach (GameObject G in ABodies) {
+                G.SetActive(false);
+            }
+            foreach (GameObject G in BBodies) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = BBodyTextures[att];
+            }
+        } else {
+            foreach (GameObject G in ABodies) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = ABodyTextures[att];
+            }
+            foreach (GameObject G in BBodies) {
+                G.SetActive(false);
+            }
+        }
+
+        att = Random.Range(0, 2);
+        Visuals[2] = att;
+        if ((Visuals[3] = Random.Range(0, 2)) == 0) {
+            foreach (GameObject G in AHeads) {
+                G.SetActive(false);
+            }
+            foreach (GameObject G in BHeads) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = BHeadTextures[att];
+            }
+
+            foreach (GameObject G in BEyes) {
+                G.SetActive(true);
+            }
+        } else {
+            foreach (GameObject G in AHeads) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = AHeadTextures[att];
+            }
+            foreach (GameObject G in BHeads) {
+                G.SetActive(false);
+            }
+
+            foreach (GameObject G in BEyes) {
+                G.SetActive(false);
+            }
+        }
+    }
+    public void GenerateCharcter(int[] Vis) {
+        int att = Vis[0];
+
+        if (Vis[1] == 0) {
+            foreach (GameObject G in ABodies) {
+                G.SetActive(false);
+            }
+            foreach (GameObject G in BBodies) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = BBodyTextures[att];
+            }
+        } else {
+            foreach (GameObject G in ABodies) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = ABodyTextures[att];
+            }
+            foreach (GameObject G in BBodies) {
+                G.SetActive(false);
+            }
+        }
+
+        att = Vis[2];
+        if (Vis[3] == 0) {
+            foreach (GameObject G in AHeads) {
+                G.SetActive(false);
+            }
+            foreach (GameObject G in BHeads) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = BHeadTextures[att];
+            }
+
+            foreach (GameObject G in BEyes) {
+                G.SetActive(true);
+            }
+        } else {
+            foreach (GameObject G in AHeads) {
+                G.SetActive(true);
+                G.renderer.material.mainTexture = AHeadTextures[att];
+            }
+            foreach (GameObject G in BHeads) {
+                G.SetActive(false);
+            }
+
+            foreach (GameObject G in BEyes) {
+                G.SetActive(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Lvl06_enableshooting : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    void OnEnable()
+    {
+       CameraManager.EnableShooting();
+    }
+
+    void OnDisable()
+    {
+        CameraManager.DisableShooting();
+    }
+    
+	
+}

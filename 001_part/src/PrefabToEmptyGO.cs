@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class PrefabToEmptyGO : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	public void Manage(){
+		Object go=Resources.Load("Prefabs/"+gameObject.name);
+		if(go==null){
+			Debug.Log("SssS");
+			Debug.LogError(gameObject.name+" Not Found in Resources/Prefabs/");
+			return;
+		}
+		GameObject go2=new GameObject(gameObject.name);
+		go2.transform.position=transform.position;
+		go2.transform.localScale=transform.localScale;
+		go2.transform.rotation=transform.rotation;
+		EmptyGOToPrefab e=go2.AddComponent<EmptyGOToPrefab>();
+		if(GetComponent<Renderer>()!=null){
+			e.LightMapIndex=renderer.lightmapIndex;
+			e.LightMapOffset=renderer.lightmapTilingOffset;
+		}
+		e.PrefabName=gameObject.name;
+		DestroyImmediate(gameObject);
+		Debug.Log("SS");
+	}
+}

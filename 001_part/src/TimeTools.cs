@@ -1,0 +1,14 @@
+using UnityEngine;
+using System;
+
+public class TimeTools : MonoBehaviour {
+	void Start () {		
+	}
+	void Update () {	
+	}
+	public static long GetCurrentTimeStamp() {
+		DateTime Year2010 = new DateTime(2010, 1, 1, 8, 0, 0, DateTimeKind.Utc);
+		long tmpReturn = (long)(DateTime.UtcNow - Year2010).TotalSeconds;
+		return tmpReturn;
+	}
+}

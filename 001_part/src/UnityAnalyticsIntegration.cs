@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.Cloud.Analytics;
+using System.Collections.Generic;
+
+public class UnityAnalyticsIntegration : MonoBehaviour {
+
+    void Start() {
+        UnityAnalytics.StartSDK("YOUR_UNITY_ANALYTICS_APP_ID");
+        Debug.Log("Analytic");
+    }
+
+    // Update is called once per frame
+    void Update() {
+        if (Input.GetKeyDown(KeyCode.Return)) {
+            Statistics.Lose();
+        }
+    }
+
+    public static void Win() {
+        Debug.Log("AnalyticWin");
+        string s = "win";
+        Dictionary<string, object> pairs = new Dictionary<string, object>();
+        pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty2 * 10f)) / 10f);
+        pairs.Add("scene", Application.loadedLevelName);
+        pairs.Add("graphicLvl", (Mathf.Round(GraphicManager.GraphicLevel/10f)*10f));
+        UnityAnalytics.CustomEvent(s, pairs);
+    }
+    public static void Lose() {
+        Debug.Log("AnalyticLose");
+        string s = "gameOver";
+        Dictionary<string, object> pairs = new Dictionary<string, object>();
+        pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty2 * 10f)) / 10f);
+        pairs.Add("scene", Application.loadedLevelName);
+        pairs.Add("graphicLvl", (Mathf.Round(GraphicManager.GraphicLevel/10f)*10f));
+        UnityAnalytics.CustomEvent(s, pairs);
+    }
+}

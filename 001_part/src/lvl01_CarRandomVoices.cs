@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+
+public class lvl01_CarRandomVoices : MonoBehaviour 
+{
+    public AudioClip[] ACs;
+    int R;
+	// Use this for initialization
+	void Start () 
+    {
+        StartCoroutine(Do());
+	}
+
+    IEnumerator Do()
+    {
+        yield return new WaitForSeconds(8);
+        while (gameObject.activeSelf)
+        {
+            R = Random.Range(2, 5);
+            yield return new WaitForSeconds(R);
+            int i = Random.Range(0, ACs.Length);
+            audio.clip = ACs[i];
+            audio.Play();
+            yield return new WaitForSeconds(ACs[i].length);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+
+public class lvl06_FeleshManager : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+     
+    }
+
+    void Awake()
+    {
+        FS = Feleshes;
+        main = this;
+        gameObject.SetActive(false);
+    }
+
+    void OnEnable()
+    {
+       
+        StartCoroutine(Manage());
+    }
+
+    IEnumerator Manage()
+    {
+        yield return new WaitForSeconds(CameraManager.Sttr.States[c++].ExitAnim.length);
+       foreach(GameObject GO in Feleshes)
+       {
+           GO.SetActive(true);
+       }
+        gameObject.SetActive(false);
+    }
+
+  public  GameObject[] Feleshes;
+   public static GameObject[] FS;
+    int c = 1;
+    static lvl06_FeleshManager main;
+    public static void Disable()
+    {
+        if (!main.gameObject.activeSelf)
+            return;
+
+        foreach(GameObject GO in FS)
+        GO.SetActive(false);
+    }
+}
