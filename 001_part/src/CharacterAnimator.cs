@@ -21,7 +21,7 @@ public class CharacterAnimator : MonoBehaviour
 	}
 
 	// Play animation..
-	public void Play (string CName, GameObject FinalRoot, GameObject StartRoot, bool NWait, bool AS, bool Dirrect)
+	public void Play (string CName, GameObject FinalRoot = null, GameObject StartRoot = null, bool NWait = false, bool AS = false, bool Dirrect = false)
 	{
 		ChangeRootPos = false;
 		disableAfterMove = true;

@@ -38,7 +38,7 @@ public class DoubtManager : MonoBehaviour
         if (Doubt >= 1f)
         {
             IdleShooting.StartShooting = true;
-            MNGR.player.Damage(5 * Time.deltaTime / DifficultyManager.Difficulty2);
+            MNGR.player.Damage(5 * Time.deltaTime / DifficultyManager.Difficulty2, null);
         }
         else if (CarPM.CurrentPoint >= 106)
         {

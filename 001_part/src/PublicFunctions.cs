@@ -103,7 +103,7 @@ public class PublicFunctions : MonoBehaviour
             else
             {
                 if (GraphicManager.GraphicLevel > Statics.Lvl_BulletLine)
-                    MNGR.PM.GetObject(PoolObj.BulletLine).GetComponent<BulletLine>().Init(Pos, (Rot.normalized + Miss3) * 100);
+                    MNGR.PM.GetObject(PoolObj.BulletLine).GetComponent<BulletLine>().Init(Pos, Pos + (Rot.normalized + Miss3) * 100);
             }
         }
         else

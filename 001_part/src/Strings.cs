@@ -179,7 +179,7 @@ public class Strings : MonoBehaviour {
         Application.LoadLevel(Application.loadedLevel);
     }
 
-    public static string GetString(int _Ind, int _CharPerLine)
+    public static string GetString(int _Ind, int _CharPerLine = 100)
     {
         if(LanguageInd == 2)
             return PersianFix.Persian.Fix(StringsArr[_Ind].Lang[LanguageInd], _CharPerLine);

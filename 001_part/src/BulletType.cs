@@ -1,0 +1,1 @@
+public enum BulletType { AK47, Dushka }

@@ -1,0 +1,1 @@
+public enum CharStt { Idle, Walking, Anim, TBT, CarShoot, DisableOnCarShooting, Shooting, DriveCar, Nothing, Dead }
