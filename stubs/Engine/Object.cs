@@ -25,6 +25,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Method)]
 	public class ContextMenu : Attribute { public ContextMenu (string name) { } }
 	public class UnityException : Exception { public UnityException () { } public UnityException (string m) : base(m) { } }
+	public class MissingReferenceException : Exception { public MissingReferenceException (string m) : base(m) { } }
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
@@ -82,6 +83,13 @@ namespace UnityEngine
 		}
 		internal virtual Object CloneAsset () { Object o = (Object)MemberwiseClone(); return o; }
 
+		public static T[] FindObjectsOfType<T> () where T : Object
+		{
+			List<T> list = new List<T>();
+			foreach (GameObject g in StandIn.AllObjects())
+				if (g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
+			return list.ToArray();
+		}
 		public static T FindObjectOfType<T> () where T : Object
 		{
 			foreach (GameObject g in StandIn.AllObjects())
@@ -140,6 +148,7 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = (Component)Activator.CreateInstance(type);
+			Cloner.Serialized(c);
 			c.Attach(this);
 			components.Add(c);
 			if (awakened && activeInHierarchy && !StandIn.Deferring) StandIn.Awaken(c);
@@ -238,9 +247,15 @@ namespace UnityEngine
 	{
 		GameObject owner;
 		internal void Attach (GameObject g) { owner = g; }
-		public GameObject gameObject { get { return owner; } }
-		public Transform transform { get { return owner.transform; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		// as in Unity, a destroyed component's members can't be reached
+		public GameObject gameObject { get { Check(); return owner; } }
+		public Transform transform { get { Check(); return owner.transform; } }
+		internal GameObject Owner { get { return owner; } }
+		void Check ()
+		{
+			if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+		}
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T> () where T : class { return owner.GetComponent<T>(); }
@@ -266,7 +281,7 @@ namespace UnityEngine
 		internal override void DestroyNow ()
 		{
 			if (destroyed) return;
-			if (this is Behaviour && owner.activeInHierarchy && ((Behaviour)this).enabled) StandIn.Disable((Behaviour)this);
+			if (this is Behaviour && owner.activeInHierarchy && ((Behaviour)this).enabledValue && ((Behaviour)this).awoken) StandIn.Disable((Behaviour)this);
 			destroyed = true;
 			owner.components.Remove(this);
 		}
@@ -285,7 +300,7 @@ namespace UnityEngine
 			{
 				if (enabledValue == value) return;
 				enabledValue = value;
-				if (!awoken || !gameObject.activeInHierarchy || destroyed) return;
+				if (!awoken || destroyed || !gameObject.activeInHierarchy) return;
 				if (value) StandIn.Enable(this);
 				else StandIn.Disable(this);
 			}
@@ -345,6 +360,20 @@ namespace UnityEngine
 			StandIn.Deferring = defer;
 			if (!defer) StandIn.AwakenTree(copy);
 			return copy;
+		}
+
+		// as Unity deserializes a component: its fields shown in the inspector are never null
+		internal static void Serialized (Component c)
+		{
+			for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) != null || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(c, "");
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) || IsData(ft)) f.SetValue(c, Activator.CreateInstance(ft));
+				}
 		}
 
 		static GameObject CopyTree (GameObject g, Transform parent, Dictionary<Object, Object> map)

@@ -85,8 +85,10 @@ namespace UnityEngine
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
+			// a ray that starts inside the box doesn't hit it
+			if (axis < 0) return false;
 			Vector3 n = Vector3.zero;
-			if (axis >= 0) n[axis] = sign; else n = -ray.direction;
+			n[axis] = sign;
 			hit = new RaycastHit { point = ray.GetPoint(tmin), normal = n, distance = tmin, collider = this };
 			return true;
 		}
@@ -114,7 +116,7 @@ namespace UnityEngine
 
 		static bool Live (Collider c, int mask)
 		{
-			return c.enabled && !c.destroyed && c.gameObject.activeInHierarchy && (mask & (1 << c.gameObject.layer)) != 0;
+			return !c.destroyed && c.enabled && c.gameObject.activeInHierarchy && (mask & (1 << c.gameObject.layer)) != 0;
 		}
 		static IEnumerable<Collider> All ()
 		{

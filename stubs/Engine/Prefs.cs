@@ -29,7 +29,7 @@ namespace UnityEngine
 				return values;
 			}
 		}
-		internal static void Reload () { values = null; }
+		internal static void Reload () { values = null; dirty = false; }
 		public static void Save ()
 		{
 			List<string> lines = new List<string>();
@@ -40,8 +40,12 @@ namespace UnityEngine
 				lines.Add(t + "\t" + Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(v));
 			}
 			File.WriteAllLines(FilePath, lines);
+			dirty = false;
 		}
-		static void Set (string key, object v) { Values[key] = v; Save(); }
+		static bool dirty;
+		// written once a frame, and by Save
+		internal static void Flush () { if (dirty) Save(); }
+		static void Set (string key, object v) { Values[key] = v; dirty = true; }
 		static T Get<T> (string key, T def) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : def; }
 
 		public static void SetInt (string key, int v) { Set(key, v); }
@@ -54,7 +58,7 @@ namespace UnityEngine
 		public static string GetString (string key) { return Get(key, ""); }
 		public static string GetString (string key, string def) { return Get(key, def); }
 		public static bool HasKey (string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey (string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll () { Values.Clear(); Save(); }
+		public static void DeleteKey (string key) { Values.Remove(key); dirty = true; }
+		public static void DeleteAll () { Values.Clear(); dirty = true; }
 	}
 }

@@ -159,7 +159,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done) continue;
-				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
+				if (co.owner.destroyed || !co.owner.Owner.activeInHierarchy) { co.done = true; continue; }
 				object w = co.wait;
 				bool ready;
 				if (endOfFrame) ready = w is WaitForEndOfFrame;
@@ -210,7 +210,7 @@ namespace UnityEngine
 						if (c is Behaviour && ((Behaviour)c).awoken) list.Add((Behaviour)c);
 			return list;
 		}
-		static bool Runs (Behaviour b) { return !b.destroyed && b.enabledValue && b.gameObject.activeInHierarchy; }
+		static bool Runs (Behaviour b) { return !b.destroyed && b.enabledValue && b.Owner.activeInHierarchy; }
 
 		public static void Frame () { Frame(1 / 60f); }
 		public static void Frame (float seconds)
@@ -235,6 +235,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
 				if (Time.time >= d.Value) { destroyQueue.Remove(d); Object.DestroyImmediate(d.Key); }
 			Input.EndFrame();
+			PlayerPrefs.Flush();
 			if (pendingLevel != null) { object l = pendingLevel; pendingLevel = null; Load(l); }
 		}
 		public static void Run (float seconds)
