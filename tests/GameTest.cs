@@ -72,5 +72,32 @@ public abstract class GameTest : IDisposable
 		StandIn.Frame();
 	}
 
+	// loads a scene of the example's build, as the program does
+	protected static void Scene (string name, float seconds = 0.2f)
+	{
+		StandIn.Scenes = Scenes.BuildOrder;
+		StandIn.SceneBuilder = Scenes.Build;
+		StandIn.Load(name);
+		StandIn.Run(seconds);
+	}
+
+	// a finger held at a screen pixel for that long (the fire button is at the bottom right)
+	protected static void Hold (float x, float y, float seconds)
+	{
+		StandIn.Touch(new Vector2(x, y), seconds);
+	}
+
+	// frames until the condition holds, in real time too (servers answer in real time)
+	protected static bool Until (Func<bool> done, float seconds = 10)
+	{
+		for (float t = 0; t < seconds; t += 1 / 60f)
+		{
+			if (done()) return true;
+			StandIn.Frame();
+			if (t > 1) System.Threading.Thread.Sleep(2);
+		}
+		return done();
+	}
+
 	protected static bool Logged (string text) { return StandIn.Log.Exists(l => l.Contains(text)); }
 }

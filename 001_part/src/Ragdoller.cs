@@ -12,6 +12,8 @@ public class Ragdoller : MonoBehaviour {
 			if (Bones[i].rigidbody)
 				Bones[i].rigidbody.velocity = Velocities[i];
 		}
-		GetComponent<CharacterRandomizer>().GenerateCharcter(Visuals);
+		CharacterRandomizer Look = GetComponent<CharacterRandomizer>();
+		Look.Visuals = Visuals;
+		Look.GenerateCharcter(Visuals);
 	}
 }

@@ -355,7 +355,7 @@ namespace UnityEngine
 			StandIn.Deferring = true;
 			GameObject copy = CopyTree(original, null, map);
 			foreach (KeyValuePair<Object, Object> pair in map)
-				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			copy.name = original.name + "(Clone)";
 			StandIn.Deferring = defer;
 			if (!defer) StandIn.AwakenTree(copy);
