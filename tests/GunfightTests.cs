@@ -16,6 +16,7 @@ public class GunfightTests : GameTest
 		Scene("Lvl01");
 		CharacterPublics[] enemies = MNGR.Enemies.ToArray();
 		Assert.Equal(2, enemies.Length);
+		foreach (CharacterPublics e in enemies) e.GetComponent<CharacterShooting>().enabled = false;
 		Hold(1200, 100, 0.3f);
 		Assert.NotEmpty(Active("BulletLine(Clone)"));
 		Assert.Contains(enemies, e => e.Life < 1.1f);
