@@ -48,7 +48,7 @@ public abstract class GameTest : IDisposable
 		return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
 	}
 
-	public void Dispose ()
+	public virtual void Dispose ()
 	{
 		StandIn.Reset();
 		Environment.SetEnvironmentVariable("STANDIN_DATA", null);

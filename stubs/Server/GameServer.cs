@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -16,6 +17,8 @@ public class GameServer : IDisposable
 
 	readonly HttpListener listener = new HttpListener();
 	public readonly string Address;
+	// every request: its path and form, as printed
+	public readonly List<string> Requests = new List<string>();
 
 	public GameServer (int port)
 	{
@@ -49,6 +52,9 @@ public class GameServer : IDisposable
 	{
 		string path = c.Request.Url.AbsolutePath;
 		Dictionary<string, string> form = Form(c.Request);
+		string line = path + " " + string.Join("&", form.Select(kv => kv.Key + "=" + kv.Value));
+		lock (Requests) Requests.Add(line);
+		Console.WriteLine(line);
 		if (path.EndsWith("/PassCheck.php")) Write(c, "NotFound");
 		else if (path.EndsWith("/NetCheck.php")) Write(c, "OK");
 		else if (path.EndsWith("/GetAds.php")) Write(c, Ads(form));
