@@ -62,7 +62,7 @@ public class PublicFunctions : MonoBehaviour
         GameObject tempEx = new GameObject();
         tempEx.transform.position = Pos;
 
-        for (int i = 0; i < MNGR.Enemies.Count; i++)
+        for (int i = MNGR.Enemies.Count - 1; i >= 0; i--)
         {
             if (Vector3.Distance(Pos, MNGR.Enemies[i].transform.position) <= Radius)
                 MNGR.Enemies[i].Explode();
