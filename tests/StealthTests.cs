@@ -67,8 +67,8 @@ public class StealthTests : GameTest
 		Assert.Equal(1, DoubtManager.Doubt);
 		Assert.True(IdleShooting.StartShooting);
 		Assert.InRange(MNGR.player.Life, 0.7f, 0.8f);
-		StandIn.Run(3.5f);
-		Assert.Contains(Object.FindObjectsOfType<Muzzle>(), m => true);
+		Assert.True(Until(() => Object.FindObjectsOfType<Muzzle>().Length > 0, 5));
+		Assert.True(guard.animation.IsPlaying("Character_ShootGun"));
 	}
 
 	[Fact]
