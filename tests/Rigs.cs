@@ -56,4 +56,14 @@ public static class Rigs
 		car.AddComponent<CarAI>().enabled = false;
 		return cp;
 	}
+
+	// more animations for the player's hands, in their one group
+	public static void HandClips (params string[] names)
+	{
+		PlayerHands hands = PlayerHands.main;
+		Scenes.Clips(hands.gameObject, names);
+		System.Collections.Generic.List<AnimationClip> all = new System.Collections.Generic.List<AnimationClip>(hands.AnimGroups[0].Anims);
+		foreach (string n in names) all.Add(hands.animation[n].clip);
+		hands.AnimGroups[0].Anims = all.ToArray();
+	}
 }
