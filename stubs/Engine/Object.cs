@@ -102,7 +102,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfValue = true;
-		internal bool awakened;
 		public Transform transform { get; private set; }
 		public int layer;
 		public string tag = "Untagged";
@@ -151,7 +150,8 @@ namespace UnityEngine
 			Cloner.Serialized(c);
 			c.Attach(this);
 			components.Add(c);
-			if (awakened && activeInHierarchy && !StandIn.Deferring) StandIn.Awaken(c);
+			if (StandIn.Deferring) StandIn.deferred.Add(c);
+			else if (activeInHierarchy) StandIn.Awaken(c);
 			return c;
 		}
 

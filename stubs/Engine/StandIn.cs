@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static bool Deferring;
+		internal static readonly List<Component> deferred = new List<Component>();
 		static object pendingLevel;
 		internal static int frameCount;
 
@@ -50,6 +51,10 @@ namespace UnityEngine
 			if (was) return;
 			List<GameObject> made = objects.GetRange(first, objects.Count - first);
 			foreach (GameObject g in made) if (!g.destroyed && g.transform.parent == null && g.activeInHierarchy) Activate(g);
+			// components added to objects that were there before the build
+			Component[] added = deferred.ToArray();
+			deferred.Clear();
+			foreach (Component c in added) if (!c.destroyed && c.Owner.activeInHierarchy) Awaken(c);
 		}
 		internal static void AwakenTree (GameObject g) { if (g.activeInHierarchy) Activate(g); }
 
@@ -301,7 +306,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); kept.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			Resources.Clear(); Log.Clear();
-			pendingLevel = null; Deferring = false; frameCount = 0;
+			pendingLevel = null; Deferring = false; deferred.Clear(); frameCount = 0;
 			Time.Reset();
 			Input.Reset();
 			Physics.gravity = new Vector3(0, -9.81f, 0);
