@@ -88,4 +88,39 @@ public class GunfightTests : GameTest
 		Assert.False(look.BBodies[0].activeSelf);
 		Assert.Same(look.ABodyTextures[1], look.ABodies[0].renderer.material.mainTexture);
 	}
+
+	[Fact]
+	public void MissedShotsTracerRunsAHundredMetresFromTheMuzzle ()
+	{
+		Scene("Lvl01");
+		Vector3 from = new Vector3(3, 2, 1);
+		PublicFunctions.ShootBullet(BulletType.AK47, from, Vector3.up, MNGR.PlayerGObj, true);
+		BulletLine line = Object.FindObjectsOfType<BulletLine>().First(l => l.transform.position == from);
+		Assert.InRange(line.transform.localScale.z, 99.5f, 100.5f);
+		Assert.True(Vector3.Angle(Vector3.up, line.transform.forward) < 2);
+	}
+
+	[Fact]
+	public void SlowMotionShotFliesAsABulletWhoseTracerWaitsForItsHit ()
+	{
+		Scene("Lvl01");
+		foreach (CharacterPublics e in MNGR.Enemies) e.GetComponent<CharacterShooting>().enabled = false;
+		CharacterPublics target = MNGR.Enemies[0];
+		Time.timeScale = 0.5f;
+		TimeManager.main.enabled = false;
+		Vector3 from = target.transform.position + new Vector3(0, 0.8f, -5);
+		PublicFunctions.ShootBullet(BulletType.AK47, from, Vector3.forward, MNGR.PlayerGObj, true);
+		Bullet bullet = Object.FindObjectOfType<Bullet>();
+		BulletLine line = bullet.BLine.GetComponent<BulletLine>();
+		StandIn.Run(0.2f);
+		Assert.True(bullet.gameObject.activeSelf);
+		Assert.Equal(1, line.renderer.material.color.a);
+		Assert.InRange(line.transform.localScale.z, 1, 4);
+		Assert.Equal(1.1f, target.Life, 3);
+		Assert.True(Until(() => !bullet.gameObject.activeSelf, 2));
+		Assert.Equal(1.1f - Statics.AK47Damage, target.Life, 3);
+		Assert.True(line.isHit);
+		StandIn.Run(0.1f);
+		Assert.True(line.renderer.material.color.a < 1);
+	}
 }

@@ -124,6 +124,7 @@ public class PublicFunctions : MonoBehaviour
             }
             TempBullet.transform.forward = Rot.normalized + Miss3;
             TempBullet.transform.position = Pos;
+            TempBullet.SetActive(true);
             if (BBB.BLine)
             {
                 BBB.BLine.GetComponent<BulletLine>().Init(Pos, Pos);
