@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("STANDIN_DATA", data);
 		StandIn.Reset();
 		StandIn.Echo = false;
+		UnityEngine.Random.seed = 20261218;
 		LocalNotification.Scheduled.Clear();
 		if (initial == null)
 		{

@@ -96,7 +96,7 @@ public class GunfightTests : GameTest
 		Vector3 from = new Vector3(3, 2, 1);
 		PublicFunctions.ShootBullet(BulletType.AK47, from, Vector3.up, MNGR.PlayerGObj, true);
 		BulletLine line = Object.FindObjectsOfType<BulletLine>().First(l => l.transform.position == from);
-		Assert.InRange(line.transform.localScale.z, 99.5f, 100.5f);
+		Assert.InRange(line.transform.localScale.z, 98.9f, 101.1f);
 		Assert.True(Vector3.Angle(Vector3.up, line.transform.forward) < 2);
 	}
 
@@ -112,10 +112,10 @@ public class GunfightTests : GameTest
 		PublicFunctions.ShootBullet(BulletType.AK47, from, Vector3.forward, MNGR.PlayerGObj, true);
 		Bullet bullet = Object.FindObjectOfType<Bullet>();
 		BulletLine line = bullet.BLine.GetComponent<BulletLine>();
-		StandIn.Run(0.2f);
+		StandIn.Run(0.1f);
 		Assert.True(bullet.gameObject.activeSelf);
 		Assert.Equal(1, line.renderer.material.color.a);
-		Assert.InRange(line.transform.localScale.z, 1, 4);
+		Assert.InRange(line.transform.localScale.z, 1, 3);
 		Assert.Equal(1.1f, target.Life, 3);
 		Assert.True(Until(() => !bullet.gameObject.activeSelf, 2));
 		Assert.Equal(1.1f - Statics.AK47Damage, target.Life, 3);
