@@ -66,9 +66,11 @@ public static class Scenes
 		Add<TextMesh>(g).text = text;
 		return g;
 	}
-	static GameObject Prefab (string name, GameObject parent)
+	// an inactive template for a pool, with its components
+	static GameObject Prefab (string name, GameObject parent, params Type[] components)
 	{
 		GameObject g = Obj(name, parent);
+		foreach (Type t in components) g.AddComponent(t);
 		g.SetActive(false);
 		return g;
 	}
@@ -235,16 +237,15 @@ public static class Scenes
 		Obj("Mirror", root, 0, -1, 8);
 		Add<ParticleSystem>(Obj("ParticleContact", root));
 		GameObject prefabs = Obj("Prefabs");
-		GameObject shell = Prefab("MenuPookeh", prefabs);
-		MenuPukeh pukeh = Add<MenuPukeh>(shell);
+		GameObject shell = Prefab("MenuPookeh", prefabs, typeof(MenuPukeh), typeof(Rigidbody), typeof(AudioSource));
+		MenuPukeh pukeh = shell.GetComponent<MenuPukeh>();
 		pukeh.ShadowObj = Obj("Shadow", shell);
 		Add<MeshRenderer>(pukeh.ShadowObj);
 		pukeh.Model = Obj("Model", shell);
 		Add<MeshRenderer>(pukeh.Model);
-		Add<Rigidbody>(shell);
-		Add<AudioSource>(shell).playOnAwake = false;
-		GameObject mirror = Prefab("MenuPookehR", prefabs);
-		PookeMirror pm = Add<PookeMirror>(mirror);
+		shell.audio.playOnAwake = false;
+		GameObject mirror = Prefab("MenuPookehR", prefabs, typeof(PookeMirror));
+		PookeMirror pm = mirror.GetComponent<PookeMirror>();
 		pm.Model = Obj("Model", mirror);
 		Add<MeshRenderer>(pm.Model);
 		GameObject drop = Obj("ShellDrop", root, 2, 2, 8);
@@ -328,29 +329,18 @@ public static class Scenes
 		Add<MNGR>(mngr);
 		Add<PublicFunctions>(mngr);
 		GameObject prefabs = Obj("Prefabs");
-		GameObject muzzle = Prefab("Muzzle", prefabs);
-		Add<Muzzle>(muzzle).Txtr = Obj("Flash", muzzle);
+		GameObject muzzle = Prefab("Muzzle", prefabs, typeof(Muzzle));
+		muzzle.GetComponent<Muzzle>().Txtr = Obj("Flash", muzzle);
 		Add<MeshRenderer>(muzzle.GetComponent<Muzzle>().Txtr);
-		GameObject line = Prefab("BulletLine", prefabs);
-		Add<BulletLine>(line);
-		Add<MeshRenderer>(line);
-		GameObject blood = Prefab("Blood", prefabs);
-		Add<Blood>(blood);
-		Add<ParticleSystem>(blood);
-		GameObject bullet = Prefab("Bullet", prefabs);
-		Add<Bullet>(bullet);
-		GameObject mark = Prefab("BulletMark", prefabs);
-		Add<MeshRenderer>(mark);
-		GameObject mini = Prefab("BulletMiniExp", prefabs);
-		Add<BulletMiniExplosion>(mini);
-		Add<ParticleSystem>(mini);
-		GameObject boom = Prefab("ExplosionVisual", prefabs);
-		Add<ExplosionVisual>(boom);
-		Add<ParticleSystem>(boom);
-		Add<AudioSource>(boom).clip = Sound("Explosion");
-		GameObject ragdoll = Prefab("RagDoll", prefabs);
-		Add<Ragdoller>(ragdoll);
-		Add<CharacterRandomizer>(ragdoll).Randomize = false;
+		GameObject line = Prefab("BulletLine", prefabs, typeof(BulletLine), typeof(MeshRenderer));
+		GameObject blood = Prefab("Blood", prefabs, typeof(Blood), typeof(ParticleSystem));
+		GameObject bullet = Prefab("Bullet", prefabs, typeof(Bullet));
+		GameObject mark = Prefab("BulletMark", prefabs, typeof(MeshRenderer));
+		GameObject mini = Prefab("BulletMiniExp", prefabs, typeof(BulletMiniExplosion), typeof(ParticleSystem));
+		GameObject boom = Prefab("ExplosionVisual", prefabs, typeof(ExplosionVisual), typeof(ParticleSystem), typeof(AudioSource));
+		boom.audio.clip = Sound("Explosion");
+		GameObject ragdoll = Prefab("RagDoll", prefabs, typeof(Ragdoller), typeof(CharacterRandomizer));
+		ragdoll.GetComponent<CharacterRandomizer>().Randomize = false;
 		Add<Rigidbody>(Box("Body", ragdoll, 0, 0.8f, 0, "Default"));
 		Add<Rigidbody>(Box("Head", ragdoll, 0, 1.7f, 0, "Default", 0.3f));
 		PoolManager pool = Add<PoolManager>(mngr);
