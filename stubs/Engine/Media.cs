@@ -7,14 +7,10 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public class AnimationClip : Object
 	{
 		public float length = 1;
-		public float frameRate = 30;
 		public WrapMode wrapMode;
 		public AnimationClip () { }
 		public AnimationClip (string name, float length) { this.name = name; this.length = length; }
@@ -24,14 +20,12 @@ namespace UnityEngine
 	{
 		public string name;
 		public AnimationClip clip;
-		public float time, speed = 1, weight = 1;
+		public float time, speed = 1;
 		public int layer;
 		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
 		internal bool playing;
 		public bool enabled { get { return playing; } set { playing = value; } }
 		public float length { get { return clip == null ? 0 : clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 		public bool Equals (AnimationState o) { return ReferenceEquals(this, o); }
 	}
 
@@ -44,12 +38,9 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
-		public bool animatePhysics;
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
 		public IEnumerator GetEnumerator () { return states.ToArray().GetEnumerator(); }
-		public int GetClipCount () { return states.Count; }
-		public AnimationClip GetClip (string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
 		public void AddClip (AnimationClip c, string name)
 		{
 			AnimationState s = this[name];
@@ -57,50 +48,37 @@ namespace UnityEngine
 			s.clip = c;
 			s.wrapMode = c.wrapMode;
 		}
-		public void RemoveClip (string name) { states.RemoveAll(s => s.name == name); }
 		public bool isPlaying { get { return states.Exists(s => s.playing); } }
 		public bool IsPlaying (string name) { AnimationState s = this[name]; return s != null && s.playing; }
 
-		public bool Play () { return Play(PlayMode.StopSameLayer); }
-		public bool Play (PlayMode mode)
+		public bool Play ()
 		{
 			if (clip == null) return false;
 			if (this[clip.name] == null) AddClip(clip, clip.name);
-			return Play(clip.name, mode);
+			return Play(clip.name);
 		}
-		public bool Play (string name) { return Play(name, PlayMode.StopSameLayer); }
-		public bool Play (string name, PlayMode mode)
+		// stops the other states of its layer; a playing state goes on without rewinding
+		public bool Play (string name)
 		{
 			AnimationState s = this[name];
 			if (s == null) { Debug.LogError("The animation state " + name + " could not be played because it couldn't be found!"); return false; }
-			foreach (AnimationState o in states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.playing = false; o.time = 0; }
+			foreach (AnimationState o in states) if (o != s && o.layer == s.layer) { o.playing = false; o.time = 0; }
 			if (!s.playing) s.time = 0;
 			s.playing = true;
 			return true;
 		}
 		public void CrossFade (string name) { Play(name); }
 		public void CrossFade (string name, float fade) { Play(name); }
-		public void CrossFade (string name, float fade, PlayMode mode) { Play(name, mode); }
-		public AnimationState PlayQueued (string name) { return PlayQueued(name, QueueMode.CompleteOthers); }
-		public AnimationState PlayQueued (string name, QueueMode mode)
+		// plays once the others are done
+		public AnimationState PlayQueued (string name)
 		{
-			if (mode == QueueMode.PlayNow || !isPlaying) { Play(name); return this[name]; }
+			if (!isPlaying) { Play(name); return this[name]; }
 			queue.Add(name);
 			return this[name];
 		}
-		public AnimationState PlayQueued (string name, QueueMode mode, PlayMode p) { return PlayQueued(name, mode); }
-		public AnimationState CrossFadeQueued (string name) { return PlayQueued(name); }
 		public AnimationState CrossFadeQueued (string name, float fade) { return PlayQueued(name); }
-		public AnimationState CrossFadeQueued (string name, float fade, QueueMode mode) { return PlayQueued(name, mode); }
-		public AnimationState CrossFadeQueued (string name, float fade, QueueMode mode, PlayMode p) { return PlayQueued(name, mode); }
 		public void Stop () { foreach (AnimationState s in states) { s.playing = false; s.time = 0; } queue.Clear(); }
 		public void Stop (string name) { AnimationState s = this[name]; if (s != null) { s.playing = false; s.time = 0; } }
-		public void Rewind () { foreach (AnimationState s in states) s.time = 0; }
-		public void Rewind (string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-		public void Sample () { }
-		public void Blend (string name) { Play(name); }
-		public void Blend (string name, float weight) { Play(name); }
-		public void Blend (string name, float weight, float fade) { Play(name); }
 
 		internal override void OnEnabled ()
 		{
@@ -147,8 +125,8 @@ namespace UnityEngine
 		public AudioClip clip;
 		float volumeValue = 1;
 		public float volume { get { return volumeValue; } set { volumeValue = Mathf.Clamp01(value); } }
-		public float pitch = 1, time, minDistance = 1, maxDistance = 500, panLevel = 1, spatialBlend;
-		public bool loop, mute, playOnAwake = true, ignoreListenerPause;
+		public float pitch = 1, time;
+		public bool loop, playOnAwake = true;
 		bool playing, paused, autoPlayed;
 		float delay;
 		public bool isPlaying { get { return playing && !paused; } }
@@ -160,11 +138,8 @@ namespace UnityEngine
 			if (clip == null) return;
 			playing = true; paused = false; time = 0; delay = seconds;
 		}
-		public void PlayOneShot (AudioClip c) { }
-		public void PlayOneShot (AudioClip c, float volume) { }
 		public void Stop () { playing = false; paused = false; time = 0; }
 		public void Pause () { if (playing) paused = true; }
-		public void UnPause () { paused = false; }
 		public void GetOutputData (float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
 		public void GetSpectrumData (float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
 		internal override void OnEnabled ()
@@ -197,47 +172,28 @@ namespace UnityEngine
 		public static int outputSampleRate = 44100;
 	}
 
-	public class Shader : Object
-	{
-		public static Shader Find (string name) { return new Shader { name = name }; }
-	}
-
 	public class Material : Object
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Shader shader;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public Material () { }
-		public Material (Shader s) { shader = s; }
 		public Material (Material m)
 		{
-			name = m.name; color = m.color; mainTexture = m.mainTexture; shader = m.shader;
-			mainTextureOffset = m.mainTextureOffset; mainTextureScale = m.mainTextureScale;
+			name = m.name; color = m.color; mainTexture = m.mainTexture;
 			foreach (KeyValuePair<string, object> kv in m.props) props[kv.Key] = kv.Value;
 		}
 		public void SetFloat (string n, float v) { props[n] = v; }
 		public float GetFloat (string n) { object v; return props.TryGetValue(n, out v) && v is float ? (float)v : 0; }
-		public void SetColor (string n, Color c) { if (n == "_Color") color = c; else props[n] = c; }
-		public Color GetColor (string n) { object v; return n == "_Color" ? color : props.TryGetValue(n, out v) && v is Color ? (Color)v : Color.white; }
-		public void SetTexture (string n, Texture t) { if (n == "_MainTex") mainTexture = t; else props[n] = t; }
-		public Texture GetTexture (string n) { object v; return n == "_MainTex" ? mainTexture : props.TryGetValue(n, out v) ? v as Texture : null; }
-		public bool HasProperty (string n) { return true; }
-		internal override Object CloneAsset () { return new Material(this); }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true, castShadows = true, receiveShadows = true;
+		public bool enabled = true;
 		Material mat;
 		public Material material { get { if (mat == null) mat = new Material(); return mat; } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { mat = value; } }
-		public Material[] materials { get { return new Material[] { material }; } set { if (value.Length > 0) mat = value[0]; } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 		public int lightmapIndex = -1;
 		public Vector4 lightmapTilingOffset = new Vector4(1, 1, 0, 0);
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		internal override void AfterClone (Component source)
 		{
 			Renderer r = (Renderer)source;
@@ -249,36 +205,20 @@ namespace UnityEngine
 	{
 		readonly Dictionary<int, float> weights = new Dictionary<int, float>();
 		public void SetBlendShapeWeight (int index, float value) { weights[index] = value; }
-		public float GetBlendShapeWeight (int index) { float v; return weights.TryGetValue(index, out v) ? v : 0; }
-	}
-	public class LineRenderer : Renderer
-	{
-		public void SetPosition (int i, Vector3 p) { }
-		public void SetVertexCount (int n) { }
-		public void SetWidth (float a, float b) { }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode;
-		public TextureWrapMode wrapMode;
-		public int anisoLevel;
 	}
 
 	public class Texture2D : Texture
 	{
-		public TextureFormat format;
 		public Texture2D (int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-		public Texture2D (int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; this.format = format; }
-		public void SetPixel (int x, int y, Color c) { }
-		public Color GetPixel (int x, int y) { return Color.clear; }
-		public void Apply () { }
+		public Texture2D (int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
 		// takes a PNG's size from its header; other data leaves the size as it is
 		public bool LoadImage (byte[] data)
 		{
@@ -291,10 +231,7 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
-		public RenderTexture (int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-		public bool Create () { return true; }
-		public void Release () { }
+		public RenderTexture (int width, int height, int depth) { this.width = width; this.height = height; }
 	}
 
 	public static class Graphics
@@ -303,8 +240,6 @@ namespace UnityEngine
 		public static void Blit (Texture source, RenderTexture dest, Material mat) { }
 	}
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	// one perspective projection (or orthographic); looks along its transform's forward
 	public class Camera : Behaviour
 	{
@@ -312,11 +247,7 @@ namespace UnityEngine
 		public bool orthographic;
 		public int cullingMask = -1;
 		public float[] layerCullDistances = new float[32];
-		public bool layerCullSpherical;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor;
-		public RenderTexture targetTexture;
 
 		public static Camera main
 		{
@@ -329,16 +260,6 @@ namespace UnityEngine
 						if (c != null && c.enabled) return c;
 					}
 				return null;
-			}
-		}
-		public static Camera[] allCameras
-		{
-			get
-			{
-				List<Camera> list = new List<Camera>();
-				foreach (GameObject g in StandIn.AllObjects())
-					foreach (Camera c in g.GetComponents<Camera>()) if (c.enabled && g.activeInHierarchy) list.Add(c);
-				return list.ToArray();
 			}
 		}
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
@@ -367,84 +288,31 @@ namespace UnityEngine
 			else { nx = l.x / (l.z * Tan * aspect); ny = l.y / (l.z * Tan); }
 			return new Vector3(r.x + (nx + 1) / 2 * r.width, r.y + (ny + 1) / 2 * r.height, l.z);
 		}
-		public Vector3 WorldToViewportPoint (Vector3 p)
-		{
-			Vector3 s = WorldToScreenPoint(p); Rect r = pixelRect;
-			return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z);
-		}
-		public Vector3 ScreenToWorldPoint (Vector3 p)
-		{
-			Ray ray = ScreenPointToRay(p);
-			float along = Vector3.Dot(ray.direction, transform.forward);
-			return transform.position + ray.direction * (along > 0 ? p.z / along : p.z);
-		}
 	}
 
-	public enum LightType { Spot, Directional, Point }
-	public enum LightShadows { None, Hard, Soft }
 	public class Light : Behaviour
 	{
-		public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
-		public Color color = Color.white;
-		public LightType type = LightType.Point;
-		public LightShadows shadows;
-		public int cullingMask = -1;
+		public float intensity = 1;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 	}
 
 	public class ParticleSystem : Component
 	{
-		public float emissionRate = 10, startSize = 1, startSpeed = 5, startLifetime = 5, playbackSpeed = 1, duration = 5;
-		public Color startColor = Color.white;
-		public bool enableEmission = true, loop = true, playOnAwake = true;
+		public float emissionRate = 10;
+		public bool enableEmission = true;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing; } }
-		public int particleCount { get { return 0; } }
 		public void Play () { playing = true; }
-		public void Play (bool withChildren) { playing = true; }
 		public void Stop () { playing = false; }
-		public void Stop (bool withChildren) { playing = false; }
-		public void Pause () { playing = false; }
-		public void Clear () { }
-		public void Emit (int count) { }
 	}
 
 	public static class QualitySettings
 	{
 		public static float lodBias = 1;
-		public static int maximumLODLevel, pixelLightCount = 4, antiAliasing, vSyncCount = 1;
-		public static float shadowDistance = 150;
-		public static int GetQualityLevel () { return level; }
-		public static void SetQualityLevel (int l) { level = l; }
-		public static void SetQualityLevel (int l, bool apply) { level = l; }
-		static int level;
-	}
-
-	public static class RenderSettings
-	{
-		public static bool fog;
-		public static Color fogColor, ambientLight;
-		public static float fogDensity, fogStartDistance, fogEndDistance;
-	}
-
-	public class LightmapData
-	{
-		public Texture2D lightmapFar, lightmapNear;
-	}
-	public static class LightmapSettings
-	{
-		public static LightmapData[] lightmaps = new LightmapData[0];
 	}
 }

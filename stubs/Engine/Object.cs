@@ -16,12 +16,6 @@ namespace UnityEngine
 		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class RangeAttribute : Attribute { public RangeAttribute (float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Method)]
 	public class ContextMenu : Attribute { public ContextMenu (string name) { } }
 	public class UnityException : Exception { public UnityException () { } public UnityException (string m) : base(m) { } }
@@ -40,7 +34,6 @@ namespace UnityEngine
 		public virtual string name { get { return _name; } set { _name = value; } }
 		public HideFlags hideFlags;
 
-		public int GetInstanceID () { return id; }
 		public override string ToString () { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals (object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode () { return id; }
@@ -63,25 +56,13 @@ namespace UnityEngine
 		{
 			if (!IsNull(o)) o.DestroyNow();
 		}
-		public static void DontDestroyOnLoad (Object o) { StandIn.Keep(o); }
 		internal virtual void DestroyNow () { destroyed = true; }
 
-		public static T Instantiate<T> (T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
 		public static Object Instantiate (Object original)
 		{
 			if (original is GameObject) return Cloner.Clone((GameObject)original);
-			if (original is Component) return Cloner.Clone(((Component)original).gameObject).GetComponent(original.GetType());
-			return original.CloneAsset();
+			return Cloner.Clone(((Component)original).gameObject).GetComponent(original.GetType());
 		}
-		internal virtual Object CloneAsset () { Object o = (Object)MemberwiseClone(); return o; }
 
 		public static T[] FindObjectsOfType<T> () where T : Object
 		{
@@ -128,7 +109,6 @@ namespace UnityEngine
 				return p == null || p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive (bool value)
 		{
@@ -159,11 +139,6 @@ namespace UnityEngine
 		public Component GetComponent (Type type)
 		{
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-		public Component GetComponent (string type)
-		{
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
 			return null;
 		}
 		public T[] GetComponents<T> () where T : class
@@ -208,12 +183,6 @@ namespace UnityEngine
 			foreach (GameObject g in StandIn.AllObjects()) if (g.name == name && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject FindWithTag (string tag)
-		{
-			foreach (GameObject g in StandIn.AllObjects()) if (g.tag == tag && g.activeInHierarchy) return g;
-			return null;
-		}
-		public bool CompareTag (string t) { return tag == t; }
 
 		public void SendMessage (string method) { SendMessage(method, null); }
 		public void SendMessage (string method, object arg)
@@ -260,12 +229,10 @@ namespace UnityEngine
 
 		public T GetComponent<T> () where T : class { return owner.GetComponent<T>(); }
 		public Component GetComponent (Type type) { return owner.GetComponent(type); }
-		public Component GetComponent (string type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T> () where T : class { return owner.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T> () where T : class { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInChildren<T> () where T : class { return owner.GetComponentInChildren<T>(); }
-		public bool CompareTag (string t) { return owner.tag == t; }
 		public void SendMessage (string method) { owner.SendMessage(method); }
 		public void SendMessage (string method, object arg) { owner.SendMessage(method, arg); }
 
@@ -305,7 +272,6 @@ namespace UnityEngine
 				else StandIn.Disable(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 		// engine components: called when enabled, and once a frame while they run (clocks)
 		internal virtual void OnEnabled () { }
 		internal virtual void Tick () { }
@@ -332,17 +298,12 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine (IEnumerator routine) { return StandIn.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine (string method) { return StandIn.StartCoroutine(this, (IEnumerator)StandIn.Call(this, method, null)); }
 		public void StopCoroutine (IEnumerator routine) { StandIn.StopCoroutines(this, routine); }
-		public void StopCoroutine (string method) { StandIn.StopCoroutines(this, method); }
 		public void StopAllCoroutines () { StandIn.StopCoroutines(this, null); }
 		public void Invoke (string method, float time) { StandIn.AddInvoke(this, method, time, -1); }
 		public void InvokeRepeating (string method, float time, float rate) { StandIn.AddInvoke(this, method, time, rate); }
-		public void CancelInvoke () { StandIn.CancelInvoke(this, null); }
-		public void CancelInvoke (string method) { StandIn.CancelInvoke(this, method); }
-		public bool IsInvoking (string method) { return StandIn.IsInvoking(this, method); }
+		public void CancelInvoke () { StandIn.CancelInvoke(this); }
 		public static void print (object message) { Debug.Log(message); }
-		public bool useGUILayout = true;
 	}
 
 	// Instantiate: deep copy of a hierarchy; references into the copied hierarchy point at the copies
@@ -368,7 +329,7 @@ namespace UnityEngine
 			for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.GetValue(c) != null || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					if (f.GetValue(c) != null || !f.IsPublic) continue;
 					Type ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));

@@ -38,7 +38,6 @@ namespace UnityEngine
 			}
 		}
 		public static int NameToLayer (string name) { return Array.IndexOf(Names, name); }
-		public static string LayerToName (int layer) { return Names[layer] ?? ""; }
 	}
 
 	public struct Bounds
@@ -48,14 +47,12 @@ namespace UnityEngine
 		public Vector3 extents { get { return size * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-		public bool Contains (Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.y >= a.y && p.z >= a.z && p.x <= b.x && p.y <= b.y && p.z <= b.z; }
 	}
 
 	// every collider is a box (center, size) scaled with its transform, without rotation
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 		public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r) return r; } return null; } }
@@ -95,9 +92,6 @@ namespace UnityEngine
 		public Vector3 ClosestPointOnBounds (Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
 	}
 	public class BoxCollider : Collider { }
-	public class SphereCollider : Collider { public float radius = 0.5f; }
-	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2; }
-	public class MeshCollider : Collider { public bool convex; }
 
 	public struct RaycastHit
 	{
@@ -111,7 +105,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public const int AllLayers = ~0;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		static bool Live (Collider c, int mask)
@@ -145,7 +138,6 @@ namespace UnityEngine
 		public static bool Raycast (Vector3 o, Vector3 d, float distance, int mask) { RaycastHit h; return Raycast(new Ray(o, d), out h, distance, mask); }
 		public static bool Raycast (Vector3 o, Vector3 d, float distance) { return Raycast(o, d, distance, DefaultRaycastLayers); }
 		public static bool Raycast (Vector3 o, Vector3 d) { return Raycast(o, d, Mathf.Infinity, DefaultRaycastLayers); }
-		public static Collider[] OverlapSphere (Vector3 p, float radius) { return OverlapSphere(p, radius, AllLayers); }
 		public static Collider[] OverlapSphere (Vector3 p, float radius, int mask)
 		{
 			List<Collider> list = new List<Collider>();
@@ -162,14 +154,12 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public void AddForce (Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce (Vector3 f, ForceMode mode) { if (!isKinematic) velocity += Change(f, mode); }
-		public void AddRelativeForce (Vector3 f) { AddForce(transform.TransformDirection(f)); }
 		public void AddTorque (Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque (Vector3 t, ForceMode mode) { if (!isKinematic) angularVelocity += Change(t, mode); }
 		public void AddTorque (float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
-		public void AddRelativeTorque (Vector3 t) { AddTorque(transform.TransformDirection(t)); }
 		public void AddForceAtPosition (Vector3 f, Vector3 p) { AddForce(f); }
 		public void AddForceAtPosition (Vector3 f, Vector3 p, ForceMode mode) { AddForce(f, mode); }
 		public void AddExplosionForce (float force, Vector3 p, float radius, float up)
@@ -188,28 +178,18 @@ namespace UnityEngine
 				default: return f;
 			}
 		}
-		public void Sleep () { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp () { }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void MovePosition (Vector3 p) { transform.position = p; }
 	}
 
 	public struct WheelHit
 	{
-		public Vector3 point, normal, forwardDir, sidewaysDir;
-		public float force, forwardSlip, sidewaysSlip;
+		public Vector3 point, normal;
 		public Collider collider { get; set; }
-	}
-	public struct WheelFrictionCurve
-	{
-		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
 	}
 
 	// keeps torques and steer angle; finds the ground with a short ray down; rpm stays as set
 	public class WheelCollider : Collider
 	{
 		public float motorTorque, brakeTorque, steerAngle, radius = 0.4f, suspensionDistance = 0.3f, rpm, mass = 1;
-		public WheelFrictionCurve forwardFriction, sidewaysFriction;
 		public bool GetGroundHit (out WheelHit hit)
 		{
 			hit = new WheelHit();
@@ -218,7 +198,7 @@ namespace UnityEngine
 			bool found = Physics.Raycast(transform.position, -transform.up, out h, radius + suspensionDistance + 0.05f);
 			enabled = was;
 			if (!found) return false;
-			hit = new WheelHit { point = h.point, normal = h.normal, collider = h.collider, forwardDir = transform.forward, sidewaysDir = transform.right };
+			hit = new WheelHit { point = h.point, normal = h.normal, collider = h.collider };
 			return true;
 		}
 		public bool isGrounded { get { WheelHit h; return GetGroundHit(out h); } }
@@ -227,7 +207,6 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider { get; set; }
 		public Collider otherCollider { get; set; }
 	}
 

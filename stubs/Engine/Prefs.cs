@@ -58,7 +58,6 @@ namespace UnityEngine
 		public static string GetString (string key) { return Get(key, ""); }
 		public static string GetString (string key, string def) { return Get(key, def); }
 		public static bool HasKey (string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey (string key) { Values.Remove(key); dirty = true; }
 		public static void DeleteAll () { Values.Clear(); dirty = true; }
 	}
 }

@@ -18,12 +18,7 @@ namespace SimpleJSON
 				return element.ValueKind == JsonValueKind.Object && element.TryGetProperty(key, out v) ? new JSONNode(v) : null;
 			}
 		}
-		public JSONNode this[int index]
-		{
-			get { return element.ValueKind == JsonValueKind.Array && index < element.GetArrayLength() ? new JSONNode(element[index]) : null; }
-		}
 		public string Value { get { return element.ValueKind == JsonValueKind.String ? element.GetString() : element.GetRawText(); } }
-		public int AsInt { get { int i; return int.TryParse(Value, out i) ? i : 0; } }
 		public override string ToString () { return element.GetRawText(); }
 		public static implicit operator string (JSONNode n) { return n == null ? null : n.Value; }
 	}

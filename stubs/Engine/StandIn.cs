@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Object> Resources = new Dictionary<string, Object>();
 
 		static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
@@ -31,13 +30,8 @@ namespace UnityEngine
 
 		// ---- objects ----
 		internal static void Register (GameObject g) { objects.Add(g); }
-		internal static void Unregister (GameObject g) { objects.Remove(g); kept.Remove(g); }
+		internal static void Unregister (GameObject g) { objects.Remove(g); }
 		internal static GameObject[] AllObjects () { return objects.ToArray(); }
-		internal static void Keep (Object o)
-		{
-			GameObject g = o is GameObject ? (GameObject)o : o is Component ? ((Component)o).gameObject : null;
-			if (g != null) kept.Add(g.transform.root.gameObject);
-		}
 		internal static void QueueDestroy (Object o, float t) { destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 
 		// Builds objects as a scene is loaded: Awake and OnEnable run once the whole build is done
@@ -156,7 +150,7 @@ namespace UnityEngine
 		internal static void StopCoroutines (MonoBehaviour mb, object which)
 		{
 			foreach (Coroutine co in coroutines)
-				if (co.owner == (object)mb && (which == null || co.routine == which || which is string && co.routine.GetType().Name.Contains("<" + which + ">")))
+				if (co.owner == (object)mb && (which == null || co.routine == which))
 					co.done = true;
 		}
 		static void Resume (bool endOfFrame)
@@ -184,13 +178,9 @@ namespace UnityEngine
 		{
 			invokes.Add(new InvokeEntry { mb = mb, method = method, next = Time.time + time, rate = rate });
 		}
-		internal static void CancelInvoke (MonoBehaviour mb, string method)
+		internal static void CancelInvoke (MonoBehaviour mb)
 		{
-			invokes.RemoveAll(i => i.mb == (object)mb && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking (MonoBehaviour mb, string method)
-		{
-			return invokes.Exists(i => i.mb == (object)mb && i.method == method);
+			invokes.RemoveAll(i => i.mb == (object)mb);
 		}
 		static void RunInvokes ()
 		{
@@ -250,12 +240,12 @@ namespace UnityEngine
 
 		// ---- scenes ----
 		internal static void RequestLoad (object level) { pendingLevel = level; }
-		// loads a scene now: every object but those kept is dropped, then SceneBuilder makes the new ones
+		// loads a scene now: every object is dropped, then SceneBuilder makes the new ones
 		public static void Load (object level)
 		{
 			string name = level is int ? Scenes[(int)level] : (string)level;
 			foreach (GameObject g in objects.ToArray())
-				if (!g.destroyed && g.transform.parent == null && !kept.Contains(g)) g.DestroyNow();
+				if (!g.destroyed && g.transform.parent == null) g.DestroyNow();
 			destroyQueue.Clear();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = Scenes.IndexOf(name);
@@ -304,7 +294,7 @@ namespace UnityEngine
 		// no objects, and the engine's own state new
 		public static void Reset ()
 		{
-			objects.Clear(); kept.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			Resources.Clear(); Log.Clear();
 			pendingLevel = null; Deferring = false; deferred.Clear(); frameCount = 0;
 			Time.Reset();
@@ -323,11 +313,9 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get { return StandIn.frameCount; } }
 		internal static void Advance (float dt)
 		{
 			unscaledDeltaTime = dt;
@@ -345,13 +333,10 @@ namespace UnityEngine
 	{
 		public Touch (int fingerId, Vector2 position, TouchPhase phase) : this()
 		{
-			this.fingerId = fingerId; this.position = position; this.phase = phase; tapCount = 1;
+			this.fingerId = fingerId; this.position = position; this.phase = phase;
 		}
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -371,15 +356,12 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), prevKeys = new HashSet<KeyCode>();
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static Vector3 accel;
-		public static bool multiTouchEnabled = true;
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButton (int b) { return b == 0 && held; }
 		public static bool GetMouseButtonDown (int b) { return b == 0 && held && !prevHeld; }
 		public static bool GetMouseButtonUp (int b) { return b == 0 && !held && prevHeld; }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-		public static int touchCount { get { return touchList.Length; } }
-		public static Touch GetTouch (int i) { return touchList[i]; }
 		public static bool GetKey (KeyCode k) { return keys.Contains(k); }
 		public static bool GetKeyDown (KeyCode k) { return keys.Contains(k) && !prevKeys.Contains(k); }
 		public static bool GetKeyUp (KeyCode k) { return !keys.Contains(k) && prevKeys.Contains(k); }
@@ -402,7 +384,6 @@ namespace UnityEngine
 			return Enum.TryParse(k, true, out c) ? c : KeyCode.None;
 		}
 		public static float GetAxis (string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw (string name) { return GetAxis(name); }
 		public static Vector3 acceleration { get { return accel; } }
 		internal static void EndFrame ()
 		{
@@ -423,34 +404,24 @@ namespace UnityEngine
 		public static int width = 1280;
 		public static int height = 720;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
-		public static float dpi = 160;
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get { return Application.loadedLevelName == level; } }
-		public float progress { get { return isDone ? 1 : 0; } }
-		public bool allowSceneActivation = true;
 		internal string level;
 	}
-
-	public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
 
 	public static class Application
 	{
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
-		public static int levelCount { get { return StandIn.Scenes.Count; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static int targetFrameRate = -1;
 		public static void LoadLevel (int index) { StandIn.RequestLoad(index); }
 		public static void LoadLevel (string name) { StandIn.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync (int index) { StandIn.RequestLoad(index); return new AsyncOperation { level = StandIn.Scenes[index] }; }
 		public static AsyncOperation LoadLevelAsync (string name) { StandIn.RequestLoad(name); return new AsyncOperation { level = name }; }
 		// the device's browser: the link is logged
 		public static void OpenURL (string url) { StandIn.Write("OpenURL: " + url); }
-		public static void Quit () { StandIn.Write("Quit"); }
 		// a setting (STANDIN_DATA), else the folder "data" under the working directory
 		public static string persistentDataPath
 		{
@@ -467,20 +438,12 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { StandIn.Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning (object message) { StandIn.Write("Warning: " + message); }
 		public static void LogError (object message) { StandIn.Write("Error: " + message); }
-		public static void LogException (Exception e) { StandIn.Exception(e); }
-		public static void DrawLine (Vector3 a, Vector3 b) { }
-		public static void DrawLine (Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay (Vector3 a, Vector3 d) { }
-		public static void DrawRay (Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class Resources
 	{
 		public static Object Load (string path) { Object o; return StandIn.Resources.TryGetValue(path, out o) ? o : null; }
-		public static Object Load (string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
-		public static T Load<T> (string path) where T : Object { return Load(path) as T; }
 	}
 
 	public static class Handheld
@@ -501,7 +464,5 @@ namespace UnityEngine
 				return Convert.ToHexString(h).ToLowerInvariant();
 			}
 		}
-		public static string deviceModel { get { return "StandIn"; } }
-		public static int systemMemorySize { get { return 2048; } }
 	}
 }

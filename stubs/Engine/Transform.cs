@@ -28,7 +28,6 @@ namespace UnityEngine
 				if (!was && now) StandIn.Activate(gameObject);
 			}
 		}
-		public void SetParent (Transform p) { parent = p; }
 		internal void SetParentLocal (Transform p)
 		{
 			if (parentValue != null) parentValue.children.Remove(this);
@@ -37,7 +36,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int i) { return children[i]; }
 		public IEnumerator GetEnumerator () { return children.ToArray().GetEnumerator(); }
 		public Transform FindChild (string name) { return Find(name); }
 		public Transform Find (string name)
@@ -52,7 +50,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
 
 		public Vector3 position
 		{
@@ -69,7 +66,7 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint (Vector3 p)
 		{
@@ -83,11 +80,8 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		static float Div (float a, float b) { return b == 0 ? 0 : a / b; }
-		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate (Vector3 d) { position += rotation * d; }
-		public void Translate (Vector3 d, Space s) { position += s == Space.Self ? rotation * d : d; }
 		public void Rotate (Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate (Vector3 euler, Space s)
 		{
@@ -95,17 +89,10 @@ namespace UnityEngine
 			else rotation = Quaternion.Euler(euler) * rotation;
 		}
 		public void Rotate (float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate (Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
 		public void Rotate (Vector3 axis, float angle, Space s)
 		{
 			if (s == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround (Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 		public void LookAt (Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt (Transform target, Vector3 up) { LookAt(target.position, up); }
