@@ -106,8 +106,8 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(mb, args);
-				if (r is IEnumerator && name != "StartCoroutine" && (name == "Start" || name == "Awake" || name == "OnEnable" || name.StartsWith("On")))
-					StartCoroutine(mb, (IEnumerator)r);
+				// a message written as a coroutine runs as one
+				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
 				return r;
 			}
 			catch (TargetInvocationException e) { Exception(e.InnerException); return null; }
