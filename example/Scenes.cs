@@ -367,12 +367,13 @@ public static class Scenes
 		for (int i = 0; i < 8; i++) p.Audios[i] = Sound(((Player.PlayerVoice)i).ToString());
 		GameObject fps = Obj("FPS_Cam", player, 0, 1.6f, 0);
 		Add<CameraAngler>(fps);
-		Add<DieVisuals>(fps).enabled = false;
 		GameObject shaker = Obj("Shaker", fps);
 		Add<CameraShaker>(shaker);
 		GameObject cam = Camera(shaker);
 		cam.transform.localEulerAngles = new Vector3(0, 270, 0);
 		CameraManager cm = Add<CameraManager>(cam);
+		Add<CameraMan>(cam).enabled = false;
+		Add<DieVisuals>(cam).enabled = false;
 		cm.SunStuffEditor = new GameObject[0];
 		cm.LevelLoseTextIDs = new int[0];
 		Add<AudioSource>(cam).playOnAwake = false;

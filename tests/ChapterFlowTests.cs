@@ -11,7 +11,6 @@ public class ChapterFlowTests : GameTest
 		switch (script)
 		{
 			case "LastPartEnemyManager":
-				Add<CameraMan>(Make("CameraMan")).enabled = false;
 				LastPartEnemyManager last = Add<LastPartEnemyManager>(Make("LastPart"));
 				last.Enemies3 = new GameObject[5];
 				for (int i = 0; i < 5; i++)

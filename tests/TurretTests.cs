@@ -11,7 +11,6 @@ public class TurretTests : GameTest
 		Tirbar tb = null;
 		StandIn.Build(() =>
 		{
-			Add<CameraMan>(Make("CameraMan")).enabled = false;
 			GameObject g = Make("Dushka");
 			Add<AudioSource>(g).clip = new AudioClip("Dushka", 0.2f);
 			tb = Add<Tirbar>(g);
