@@ -21,6 +21,7 @@ public class EnemyTests : GameTest
 			walker.CharacterActions = new[] { new CharacterAction { State = CharStt.Walking, GObject = path, hasAK47 = true }, new CharacterAction { State = CharStt.Shooting, hasAK47 = true } };
 			friend = Scenes.Enemy("Friend", -2, 3);
 			friend.isEnemy = false;
+			friend.Life = 100;
 			friend.CharacterActions = new[] { new CharacterAction { State = CharStt.Idle } };
 		});
 		StandIn.Run(0.5f);
