@@ -353,18 +353,9 @@ public static class Scenes
 		Add<DifficultyManager>(mngr);
 		Add<PlayLifeReducer>(mngr);
 
-		// the player: a body to be shot, the camera rig and the hands
+		// the player's rig: the camera, and the hands that are the player (his body to be shot, his voice, his gun)
 		GameObject player = Obj("Player");
 		player.transform.rotation = Quaternion.Euler(0, 90, 0);
-		player.layer = LayerMask.NameToLayer("ShootingWalls");
-		Player p = Add<Player>(player);
-		p.Life = 1;
-		Add<BoxCollider>(player).size = new Vector3(0.6f, 2, 0.6f);
-		player.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
-		Add<AudioSource>(player).playOnAwake = false;
-		Add<AudioSource>(player).playOnAwake = false;
-		p.Audios = new AudioClip[8];
-		for (int i = 0; i < 8; i++) p.Audios[i] = Sound(((Player.PlayerVoice)i).ToString());
 		GameObject fps = Obj("FPS_Cam", player, 0, 1.6f, 0);
 		Add<CameraAngler>(fps);
 		GameObject shaker = Obj("Shaker", fps);
@@ -393,6 +384,15 @@ public static class Scenes
 		handsRoot.transform.localEulerAngles = new Vector3(0, 270, 0);
 		Add<CameraLerper>(handsRoot).enabled = false;
 		GameObject hands = Obj("Hands", Obj("HandsMid", handsRoot));
+		hands.layer = LayerMask.NameToLayer("ShootingWalls");
+		Player p = Add<Player>(hands);
+		p.Life = 1;
+		Add<BoxCollider>(hands).size = new Vector3(0.6f, 2, 0.6f);
+		hands.GetComponent<BoxCollider>().center = new Vector3(0, -0.6f, 0);
+		Add<AudioSource>(hands).playOnAwake = false;
+		Add<AudioSource>(hands).playOnAwake = false;
+		p.Audios = new AudioClip[8];
+		for (int i = 0; i < 8; i++) p.Audios[i] = Sound(((Player.PlayerVoice)i).ToString());
 		string[] handClips = { "Player_AK47Fire", "Player_AK47Idle", "Player_AK47Side", "Player_AK47SideIn", "Player_AK47Reload", "Player_HandsOut", "Player_DushkaOut" };
 		Clips(hands, handClips);
 		Add<LorlatixAnimator>(hands);

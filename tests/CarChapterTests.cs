@@ -141,7 +141,7 @@ public class CarChapterTests : GameTest
 		});
 		StandIn.Run(0.5f);
 		Assert.False(crew[0].activeSelf);
-		MNGR.player.transform.position = new Vector3(0, 0, 35);
+		GameObject.Find("Player").transform.position = new Vector3(0, 0, 35);
 		StandIn.Frame();
 		StandIn.Frame();
 		Assert.True(crew[1].activeSelf);
