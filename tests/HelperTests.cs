@@ -115,31 +115,35 @@ public class HelperTests : GameTest
 	[Fact]
 	public void PlaceholdersBecomeTheirPrefabsAndLightmapsCopy ()
 	{
-		GameObject prefab = new GameObject("Crate");
+		GameObject prefab = new GameObject("CratePrefab");
+		prefab.transform.position = new Vector3(100, 0, 0);
 		Add<MeshRenderer>(prefab);
-		prefab.SetActive(false);
 		StandIn.Resources["Prefabs/Crate"] = prefab;
-		GameObject placeholder = null, low = null;
+		GameObject placeholder = null, low = null, saved = null;
 		StandIn.Build(() =>
 		{
 			placeholder = Make("Crate");
 			placeholder.transform.position = new Vector3(1, 2, 3);
-			Add<MeshRenderer>(placeholder).lightmapIndex = 4;
-			Add<PrefabToEmptyGO>(placeholder);
+			Add<MeshRenderer>(placeholder);
+			EmptyGOToPrefab e = Add<EmptyGOToPrefab>(placeholder);
+			e.PrefabName = "Crate";
+			e.LightMapIndex = 4;
 			low = Make("Low");
 			Add<MeshRenderer>(low);
-			LightMapper lm = Add<LightMapper>(low);
-			lm.HighGO = placeholder;
+			Add<LightMapper>(low).HighGO = placeholder;
+			saved = Make("Crate");
+			Add<MeshRenderer>(saved).lightmapIndex = 2;
+			Add<PrefabToEmptyGO>(saved);
 		});
+		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("CratePrefab(Clone)").transform.position);
+		Assert.Equal(4, placeholder.renderer.lightmapIndex);
 		Assert.Equal(4, low.renderer.lightmapIndex);
 		Assert.True(low.isStatic);
-		placeholder.GetComponent<PrefabToEmptyGO>().Manage();
-		Assert.False(placeholder);
-		GameObject copy = GameObject.Find("Crate(Clone)");
-		Assert.Null(copy);
-		EmptyGOToPrefab e = Object.FindObjectOfType<EmptyGOToPrefab>();
-		Assert.Equal("Crate", e.PrefabName);
-		Assert.Equal(4, e.LightMapIndex);
+
+		// the editor's way back: the object gives way to an empty placeholder that remembers it
+		saved.GetComponent<PrefabToEmptyGO>().Manage();
+		Assert.False(saved);
+		Assert.Contains(Object.FindObjectsOfType<EmptyGOToPrefab>(), e => e.PrefabName == "Crate" && e.LightMapIndex == 2);
 	}
 
 	[Fact]
