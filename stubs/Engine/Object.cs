@@ -47,11 +47,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 		public static implicit operator bool (Object o) { return !IsNull(o); }
 
-		public static void Destroy (Object o) { Destroy(o, 0); }
-		public static void Destroy (Object o, float t)
-		{
-			if (!IsNull(o)) StandIn.QueueDestroy(o, t);
-		}
 		public static void DestroyImmediate (Object o)
 		{
 			if (!IsNull(o)) o.DestroyNow();

@@ -19,7 +19,6 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static bool Deferring;
 		internal static readonly List<Component> deferred = new List<Component>();
@@ -32,7 +31,6 @@ namespace UnityEngine
 		internal static void Register (GameObject g) { objects.Add(g); }
 		internal static void Unregister (GameObject g) { objects.Remove(g); }
 		internal static GameObject[] AllObjects () { return objects.ToArray(); }
-		internal static void QueueDestroy (Object o, float t) { destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 
 		// Builds objects as a scene is loaded: Awake and OnEnable run once the whole build is done
 		public static void Build (Action build)
@@ -227,8 +225,6 @@ namespace UnityEngine
 			Resume(true);
 			foreach (Behaviour b in Live())
 				if (Runs(b)) b.Tick();
-			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
-				if (Time.time >= d.Value) { destroyQueue.Remove(d); Object.DestroyImmediate(d.Key); }
 			Input.EndFrame();
 			PlayerPrefs.Flush();
 			if (pendingLevel != null) { object l = pendingLevel; pendingLevel = null; Load(l); }
@@ -246,7 +242,6 @@ namespace UnityEngine
 			string name = level is int ? Scenes[(int)level] : (string)level;
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parent == null) g.DestroyNow();
-			destroyQueue.Clear();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = Scenes.IndexOf(name);
 			Time.timeSinceLevelLoad = 0;
@@ -294,7 +289,7 @@ namespace UnityEngine
 		// no objects, and the engine's own state new
 		public static void Reset ()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear();
 			Resources.Clear(); Log.Clear();
 			pendingLevel = null; Deferring = false; deferred.Clear(); frameCount = 0;
 			Time.Reset();
