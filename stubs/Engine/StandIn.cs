@@ -218,10 +218,11 @@ namespace UnityEngine
 			Resume(false);
 			foreach (Behaviour b in Live())
 				if (b.started && Runs(b) && b is MonoBehaviour) Call((MonoBehaviour)b, "LateUpdate", null);
-			// cameras render: their image effects get OnRenderImage
+			// cameras render: their image effects get OnRenderImage with the frame's picture
+			object[] picture = { new RenderTexture(Screen.width, Screen.height, 24), null };
 			foreach (Behaviour b in Live())
 				if (b is MonoBehaviour && Runs(b) && b.started && b.GetComponent<Camera>() != null)
-					Call((MonoBehaviour)b, "OnRenderImage", new object[] { new RenderTexture(Screen.width, Screen.height, 24), null });
+					Call((MonoBehaviour)b, "OnRenderImage", picture);
 			Resume(true);
 			foreach (Behaviour b in Live())
 				if (Runs(b)) b.Tick();
