@@ -314,7 +314,7 @@ namespace UnityEngine
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			copy.name = original.name + "(Clone)";
 			StandIn.Deferring = defer;
-			if (!defer) StandIn.AwakenTree(copy);
+			if (!defer) StandIn.Activate(copy);
 			return copy;
 		}
 

@@ -48,7 +48,6 @@ namespace UnityEngine
 			deferred.Clear();
 			foreach (Component c in added) if (!c.destroyed && c.Owner.activeInHierarchy) Awaken(c);
 		}
-		internal static void AwakenTree (GameObject g) { if (g.activeInHierarchy) Activate(g); }
 
 		internal static void Awaken (Component c)
 		{
