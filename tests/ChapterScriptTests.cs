@@ -201,6 +201,13 @@ public class ChapterScriptTests : GameTest
 		Assert.True(paper.activeSelf);
 		Assert.False(hands.activeSelf);
 		Assert.True(mgr.audio.isPlaying);
+		// the pause menu pauses the story sound; it goes on from there
+		float at = mgr.audio.time;
+		Key(KeyCode.Escape);
+		Assert.False(mgr.audio.isPlaying);
+		Key(KeyCode.Escape);
+		Assert.True(mgr.audio.isPlaying);
+		Assert.True(mgr.audio.time > at);
 		Assert.Equal(Quaternion.LookRotation(Vector3.right), guard.transform.rotation);
 		StandIn.Run(1.1f);
 		Assert.True(mgr.animation.IsPlaying("Lvl02_Part4"));

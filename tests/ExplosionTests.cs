@@ -19,7 +19,7 @@ public class ExplosionTests : GameTest
 			barrel.Rad = 3;
 			GameObject c = Make("Crate");
 			c.layer = LayerMask.NameToLayer("Throwable");
-			c.transform.position = new Vector3(0, 0, 4);
+			c.transform.position = new Vector3(0, -0.5f, 4);
 			Add<BoxCollider>(c);
 			crate = Add<Rigidbody>(c);
 		});
@@ -30,7 +30,9 @@ public class ExplosionTests : GameTest
 		Assert.False(barrel.gameObject.activeSelf);
 		Assert.Empty(MNGR.Enemies);
 		Assert.True(Exploded());
+		// beside and below the barrel, the crate is thrown away and up
 		Assert.True(crate.velocity.z < 0);
+		Assert.True(crate.velocity.y > 0);
 		StandIn.Run(3.1f);
 		Assert.False(Exploded());
 	}
@@ -47,16 +49,21 @@ public class ExplosionTests : GameTest
 			jeep = Add<ExploadAbleJeep>(car.gameObject);
 			jeep.Driver = Scenes.Enemy("Driver", 0, 20);
 			jeep.Shooter = Scenes.Enemy("Gunner", 1, 20);
-			Add<ExploadableJeepOnCarBulletHit>(jeep.Driver.transform.Find("Body").gameObject).EJ = jeep;
+			// the driver's body, seen in the jeep, is the jeep's to hit
+			GameObject body = jeep.Driver.transform.Find("Body").gameObject;
+			Object.DestroyImmediate(body.GetComponent<BulletHit>());
+			Add<ExploadableJeepOnCarBulletHit>(body).EJ = jeep;
 		});
 		StandIn.Frame();
+		foreach (string n in new[] { "Enemy1", "Enemy2" }) GameObject.Find(n).SetActive(false);
 		Assert.Equal(1, Lvl08_EnemyCArsManager.Actives);
 		Assert.True(jeep.Shooter.NotShotable);
 		jeep.Driver.GetComponentInChildren<ExploadableJeepOnCarBulletHit>().OnBulletHit(0.25f, Vector3.zero, MNGR.PlayerGObj);
 		Assert.Equal(14, jeep.Life);
-		for (int i = 0; i < 27; i++) jeep.OnBulletHit(0.6f, Vector3.zero, MNGR.PlayerGObj);
+		for (int i = 0; i < 26; i++) jeep.OnBulletHit(0.6f, Vector3.zero, MNGR.PlayerGObj);
 		Assert.True(jeep.gameObject.activeSelf);
-		jeep.OnBulletHit(0.6f, Vector3.zero, MNGR.PlayerGObj);
+		// the last hit comes from the fire button while frames run
+		Hold(1200, 100, 0.05f);
 		Assert.Equal(0, Lvl08_EnemyCArsManager.Actives);
 		Assert.Equal(CharStt.Dead, jeep.Driver.State);
 		Assert.Equal(CharStt.Dead, jeep.Shooter.State);

@@ -18,7 +18,8 @@ public class LivesTests : GameTest
 		Scene("MainMenu");
 		Assert.Equal(5, PlayLifes.CurrentLifes.Get());
 		Assert.Equal("5/10", GameObject.Find("Lbl_LifesCount").GetComponent<TextMesh>().text);
-		Assert.Equal("19:30", GameObject.Find("Lbl_TimeToNext").GetComponent<TextMesh>().text);
+		// the clock is real: a second may pass while the scene loads
+		Assert.Matches("^19:(30|29)$", GameObject.Find("Lbl_TimeToNext").GetComponent<TextMesh>().text);
 
 		Scene("Lvl01");
 		Assert.Equal(4, PlayLifes.CurrentLifes.Get());

@@ -65,6 +65,11 @@ public class ServerTests : GameTest
 		Assert.Equal(3, PlayLifes.CurrentLifes.Get());
 		StandIn.Run(2.1f);
 		Assert.Equal(5, PlayLifes.CurrentLifes.Get());
+		// the reward opened page 5 with no chapter chosen: its start button loads nothing
+		StandIn.Tap(GameObject.Find("LoadLevel"));
+		StandIn.Run(0.1f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(5, PlayLifes.CurrentLifes.Get());
 		Scene("MainMenu");
 		Assert.False(Shown("Btn_Telegram"));
 	}

@@ -136,7 +136,9 @@ namespace UnityEngine
 		void PlayAfter (float seconds)
 		{
 			if (clip == null) return;
-			playing = true; paused = false; time = 0; delay = seconds;
+			// as Unity: Play on a paused source resumes it where it paused
+			if (paused) { paused = false; return; }
+			playing = true; time = 0; delay = seconds;
 		}
 		public void Stop () { playing = false; paused = false; time = 0; }
 		public void Pause () { if (playing) paused = true; }

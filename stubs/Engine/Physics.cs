@@ -166,7 +166,8 @@ namespace UnityEngine
 		{
 			Vector3 d = transform.position - p;
 			float fall = radius > 0 ? Mathf.Clamp01(1 - d.magnitude / radius) : 1;
-			AddForce((d.normalized + Vector3.up * up / Math.Max(force, 1)) * force * fall);
+			// as Unity: the upwards modifier moves the apparent explosion point down
+			AddForce((d + Vector3.up * up).normalized * force * fall);
 		}
 		Vector3 Change (Vector3 f, ForceMode mode)
 		{

@@ -204,17 +204,23 @@ namespace UnityEngine
 		}
 		static bool Runs (Behaviour b) { return !b.destroyed && b.enabledValue && b.Owner.activeInHierarchy; }
 
+		static void StartAll ()
+		{
+			foreach (Behaviour b in Live())
+				if (!b.started && Runs(b) && b is MonoBehaviour) { b.started = true; Call((MonoBehaviour)b, "Start", null); }
+		}
 		public static void Frame () { Frame(1 / 60f); }
 		public static void Frame (float seconds)
 		{
 			frameCount++;
 			Time.Advance(seconds);
-			foreach (Behaviour b in Live())
-				if (!b.started && Runs(b) && b is MonoBehaviour) { b.started = true; Call((MonoBehaviour)b, "Start", null); }
+			StartAll();
 			foreach (Behaviour b in Live())
 				if (b.started && Runs(b) && b is MonoBehaviour) Call((MonoBehaviour)b, "Update", null);
 			RunInvokes();
 			Resume(false);
+			// behaviours enabled or made during Update start before the frame ends
+			StartAll();
 			foreach (Behaviour b in Live())
 				if (b.started && Runs(b) && b is MonoBehaviour) Call((MonoBehaviour)b, "LateUpdate", null);
 			// cameras render: their image effects get OnRenderImage with the frame's picture
@@ -239,11 +245,14 @@ namespace UnityEngine
 		// loads a scene now: every object is dropped, then SceneBuilder makes the new ones
 		public static void Load (object level)
 		{
-			string name = level is int ? Scenes[(int)level] : (string)level;
+			int index = level is int ? (int)level : Scenes.IndexOf((string)level);
+			// as Unity: a scene not in the build is not loaded
+			if (index < 0 || index >= Scenes.Count) { Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings."); return; }
+			string name = Scenes[index];
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parent == null) g.DestroyNow();
 			Application.loadedLevelName = name;
-			Application.loadedLevel = Scenes.IndexOf(name);
+			Application.loadedLevel = index;
 			Time.timeSinceLevelLoad = 0;
 			if (SceneBuilder != null) Build(() => SceneBuilder(name));
 		}
