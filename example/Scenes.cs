@@ -100,6 +100,7 @@ public static class Scenes
 		Camera();
 		Add<Strings>(Obj("Strings"));
 		Add<SplashManager>(Obj("SplashManager"));
+		Add<UnityAnalyticsIntegration>(Obj("Analytics"));
 		GameObject ui = Obj("UI Root");
 		GameObject panel = Obj("LanguagePanel", ui);
 		Add<UIWidget>(panel);
@@ -109,6 +110,7 @@ public static class Scenes
 		{
 			GameObject b = Label(langs[i], panel, Strings.StringsArr[i == 0 ? 1 : 17 + i].Lang[0]);
 			Add<SplashLanguageItem>(b).Lang = i;
+			if (i == 2) Add<SetFarsiUILabel>(b).WhatLabel = 19;
 		}
 		panel.SetActive(false);
 		GameObject logo2 = Obj("Logo2", ui);
@@ -138,6 +140,7 @@ public static class Scenes
 		Add<AdInit>(cam);
 		Add<Strings>(Obj("Strings"));
 		Add<InAppStore>(Obj("com.bobardo IAB"));
+		Add<NotificationMngr>(Obj("Notifications"));
 		GameObject root = Obj("Menu Root");
 
 		// page 0: the main page
@@ -168,6 +171,8 @@ public static class Scenes
 		GameObject p1 = Page(root, 1).gameObject;
 		Box("Btn_BackTo0", p1, -3, -2, 5, "UI");
 		GameObject levels = Obj("Levels", p1);
+		// the lives first: a deletion by the clicks is the frame's last word
+		PlayLifes lifes = Add<PlayLifes>(Obj("PlayLifes"));
 		MMenuClick click = Add<MMenuClick>(Obj("MenuClick"));
 		click.Levels = levels;
 		click.LevelCodes = new Level[8];
@@ -184,23 +189,11 @@ public static class Scenes
 		click.DragColl = Box("DragCollider", p1, 0, 0, 6, "TransparentFX", 20);
 		click.DragColl.SetActive(false);
 
-		// page 2: settings, with the car control choice
+		// page 2: settings
 		GameObject p2 = Page(root, 2).gameObject;
 		Box("Btn_Languages", p2, -3, 2, 5, "UI");
 		GameObject delete = Box("Btn_DeletePrefs", p2, -2, 2, 5, "UI");
 		Add<TextMeshSetLabel>(Text("Text", delete)).WhatLabel = 20;
-		GameObject touch = Box("Btn_Touch", p2, -3, 0, 5, "UI");
-		Add<Menu_CarControlSwitch>(touch).IsTouchBtn = true;
-		GameObject phone = Box("Btn_Phone", p2, -1, 0, 5, "UI");
-		Add<Menu_CarControlSwitch>(phone);
-		Menu_CarCtrlStt marker = Add<Menu_CarCtrlStt>(Obj("CarControlMarker", p2));
-		marker.Btn_Touch = touch;
-		marker.Btn_Phone = phone;
-		UIManager uim = Add<UIManager>(Obj("UIManager", p2));
-		uim.CarControls = Obj("CarControls", p2);
-		uim.CarControlsTouch = Obj("CarControlsTouch", p2);
-		uim.CarControls.SetActive(false);
-		uim.CarControlsTouch.SetActive(false);
 
 		// page 3: languages
 		GameObject p3 = Page(root, 3).gameObject;
@@ -219,7 +212,6 @@ public static class Scenes
 		GameObject load = Box("LoadLevel", p5, 2, -2, 5, "UI");
 		Box("Btn_BackTo1", p5, -3, -2, 5, "UI");
 		GameObject p6 = Page(root, 6).gameObject;
-		PlayLifes lifes = Add<PlayLifes>(Obj("PlayLifes"));
 		lifes.Lbl_LifesCount = Text("Lbl_LifesCount", p5);
 		lifes.Lbl_TimeToNext = Text("Lbl_TimeToNext", p6);
 		lifes.Lbl_TimeToAll = Text("Lbl_TimeToAll", p6);
@@ -319,6 +311,14 @@ public static class Scenes
 		GameObject toMenu = Label("Btn_MainMenu", menuObj);
 		Add<SetLabel>(toMenu).WhatLabel = 5;
 		Add<Menu_MainMenu>(toMenu);
+		// the car control choice, and its marker
+		GameObject touch = Obj("Btn_Touch", menuObj, -0.3f, -0.3f);
+		Add<Menu_CarControlSwitch>(touch).IsTouchBtn = true;
+		GameObject phone = Obj("Btn_Phone", menuObj, 0.3f, -0.3f);
+		Add<Menu_CarControlSwitch>(phone);
+		Menu_CarCtrlStt marker = Add<Menu_CarCtrlStt>(Obj("CarControlMarker", menuObj));
+		marker.Btn_Touch = touch;
+		marker.Btn_Phone = phone;
 		GameObject back = Obj("PauseBackground", menuObj);
 		Add<UITexture>(back);
 		Add<UI_BackgroundBlur>(back).enabled = false;
@@ -352,6 +352,8 @@ public static class Scenes
 		Add<TimeManager>(Obj("TimeManager"));
 		Add<DifficultyManager>(mngr);
 		Add<PlayLifeReducer>(mngr);
+		Add<Statistics>(mngr);
+		Add<NotificationMngr>(mngr);
 
 		// the player's rig: the camera, and the hands that are the player (his body to be shot, his voice, his gun)
 		GameObject player = Obj("Player");

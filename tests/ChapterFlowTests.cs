@@ -57,9 +57,10 @@ public class ChapterFlowTests : GameTest
 			case "lvl07_Finishing":
 				Add<CameraShaker>(Camera.main.gameObject);
 				GameObject end = Make("Finishing");
-				Add<Lvl08_EnemyCArsManager>(end).Points = new[] { 1000 };
+				Lvl08_EnemyCArsManager cars = Add<Lvl08_EnemyCArsManager>(end);
+				cars.Points = new[] { 1000 };
 				lvl07_Finishing f7 = Add<lvl07_Finishing>(end);
-				f7.PM = Rigs.Car("PlayerCar", Rigs.Road(2), 0).GetComponent<PointManager>();
+				f7.PM = cars.Plyr = Rigs.Car("PlayerCar", Rigs.Road(2), 0).GetComponent<PointManager>();
 				f7.PlayerCar = f7.PM.gameObject;
 				f7.FakePlayerCar = Make("FakeCar");
 				f7.AnimObj = Make("EndAnimation");
@@ -151,6 +152,7 @@ public class ChapterFlowTests : GameTest
 	{
 		PlayerPrefs.SetFloat("Difficulty", 1.9f);
 		Scene("Lvl01");
+		Assert.True(Logged("Statistics Loaded Level Lvl01"));
 		Assert.Equal(1.9f, DifficultyManager.Difficulty2);
 		DifficultyManager.MakeItHarder();
 		Assert.Equal(2, DifficultyManager.Difficulty2);

@@ -16,8 +16,8 @@ public class DrivingTests : GameTest
 		{
 			GameObject road = Rigs.Road(5);
 			car = Rigs.Car("PlayerCar", road, 0);
+			Add<CarMobileControl>(car.gameObject).enabled = false;
 			if (keys) Add<CarKeyboardControl>(car.gameObject);
-			else Add<CarMobileControl>(car.gameObject).enabled = false;
 			Add<TurnOnCar>(car.gameObject).isPlayer = true;
 		});
 		StandIn.Run(0.1f);

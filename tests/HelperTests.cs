@@ -33,7 +33,7 @@ public class HelperTests : GameTest
 	[Fact]
 	public void GoingToTheBackgroundSchedulesTheNotificationsAndComingBackCancelsThem ()
 	{
-		StandIn.Build(() => Add<NotificationMngr>(Make("Notifications")));
+		Scene("MainMenu");
 		StandIn.Pause(true);
 		Assert.Equal(24 * 60 * 60, LocalNotification.Scheduled[1]);
 		Assert.Equal(48 * 60 * 60, LocalNotification.Scheduled[2]);
@@ -119,31 +119,26 @@ public class HelperTests : GameTest
 		prefab.transform.position = new Vector3(100, 0, 0);
 		Add<MeshRenderer>(prefab);
 		StandIn.Resources["Prefabs/Crate"] = prefab;
-		GameObject placeholder = null, low = null, saved = null;
+		GameObject low = null;
 		StandIn.Build(() =>
 		{
-			placeholder = Make("Crate");
-			placeholder.transform.position = new Vector3(1, 2, 3);
-			Add<MeshRenderer>(placeholder);
-			EmptyGOToPrefab e = Add<EmptyGOToPrefab>(placeholder);
-			e.PrefabName = "Crate";
-			e.LightMapIndex = 4;
+			// the editor's tool left an empty placeholder that remembers the object; the scene wakes it
+			GameObject saved = Make("Crate");
+			saved.transform.position = new Vector3(1, 2, 3);
+			Add<MeshRenderer>(saved).lightmapIndex = 2;
+			Add<PrefabToEmptyGO>(saved).Manage();
+			GameObject high = Make("High");
+			Add<MeshRenderer>(high).lightmapIndex = 4;
 			low = Make("Low");
 			Add<MeshRenderer>(low);
-			Add<LightMapper>(low).HighGO = placeholder;
-			saved = Make("Crate");
-			Add<MeshRenderer>(saved).lightmapIndex = 2;
-			Add<PrefabToEmptyGO>(saved);
+			Add<LightMapper>(low).HighGO = high;
 		});
-		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("CratePrefab(Clone)").transform.position);
-		Assert.Equal(4, placeholder.renderer.lightmapIndex);
+		Assert.False(GameObject.Find("Crate").renderer);
+		GameObject clone = GameObject.Find("CratePrefab(Clone)");
+		Assert.Equal(new Vector3(1, 2, 3), clone.transform.position);
+		Assert.Equal(2, clone.renderer.lightmapIndex);
 		Assert.Equal(4, low.renderer.lightmapIndex);
 		Assert.True(low.isStatic);
-
-		// the editor's way back: the object gives way to an empty placeholder that remembers it
-		saved.GetComponent<PrefabToEmptyGO>().Manage();
-		Assert.False(saved);
-		Assert.Contains(Object.FindObjectsOfType<EmptyGOToPrefab>(), e => e.PrefabName == "Crate" && e.LightMapIndex == 2);
 	}
 
 	[Fact]

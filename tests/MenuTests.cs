@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 (pages), 5 (chapters), 6 (languages), 9 (ad and buying), 11 (delete data), 12 (car control)
+// Jobs 4 (pages), 5 (chapters), 6 (languages), 9 (ad and buying), 11 (delete data), 12 (car control, in the pause menu)
 public class MenuTests : GameTest
 {
 	static void Tap (string name, float wait = 1.5f)
@@ -145,6 +145,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("Language", 1);
 		PlayerPrefs.SetInt("CurrentLevelFalse", 4);
+		PlayerPrefs.SetInt("CurrentLifes", 3);
 		Scene("MainMenu", 1.5f);
 		Tap("Btn_GoToSettings");
 		for (int i = 3; i >= 1; i--)
@@ -156,6 +157,7 @@ public class MenuTests : GameTest
 		Tap("Btn_DeletePrefs", 0.1f);
 		Assert.False(PlayerPrefs.HasKey("CurrentLevelFalse"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Language"));
+		Assert.Equal(10, PlayLifes.CurrentLifes.Get());
 		Assert.Equal(0, MenuItemAmim.MainMeunuStt);
 		Assert.Equal("Data Sil", GameObject.Find("Btn_DeletePrefs").transform.Find("Text").GetComponent<TextMesh>().text);
 	}
@@ -163,7 +165,9 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CarControlChoiceIsSavedSwapsTheControlsAndMovesTheMarker ()
 	{
-		Scene("MainMenu", 1.5f);
+		// the choice is in a chapter's pause menu
+		Scene("Lvl01");
+		Key(KeyCode.Escape);
 		GameObject touch = GameObject.Find("Btn_Touch");
 		Transform marker = GameObject.Find("CarControlMarker").transform;
 		Assert.Equal(GameObject.Find("Btn_Phone").transform.localPosition, marker.localPosition);

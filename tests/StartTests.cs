@@ -8,6 +8,7 @@ public class StartTests : GameTest
 	public void LogosFadeInTurnThenTheFirstLanguageIsAskedSavedAndChapterOneLoads ()
 	{
 		Scene("Splash", 2.5f);
+		Assert.True(Logged("Analytics: started"));
 		UITexture logo1 = GameObject.Find("Logo1").GetComponent<UITexture>();
 		Assert.InRange(logo1.alpha, 0.4f, 0.6f);
 		Assert.Equal(5, Menu.MenuState);
@@ -19,6 +20,8 @@ public class StartTests : GameTest
 		StandIn.Run(6.5f);
 		GameObject persian = GameObject.Find("Btn_Persian");
 		Assert.True(persian);
+		// its label is shaped into joined letter forms
+		Assert.Contains(persian.GetComponent<UILabel>().text, c => c >= '\uFB50');
 		persian.SendMessage("OnClick");
 		StandIn.Frame();
 		Assert.Equal(2, PlayerPrefs.GetInt("Language"));

@@ -13,7 +13,7 @@ public class StealthTests : GameTest
 		foreach (CharacterPublics e in MNGR.Enemies.ToArray()) e.gameObject.SetActive(false);
 		StandIn.Build(() =>
 		{
-			car = Rigs.Car("PlayerCar", Rigs.Road(3), 0);
+			car = Rigs.Car("PlayerCar", Rigs.Road(107), 0);
 			Add<CarHitDoubter>(car.gameObject);
 			MNGR.PlayerGObj = car.gameObject;
 			DoubtManager dm = Add<DoubtManager>(Make("Doubt"));
@@ -35,7 +35,8 @@ public class StealthTests : GameTest
 	{
 		GameObject other = Make("Other");
 		other.layer = LayerMask.NameToLayer(layer);
-		return new Collision { contacts = new[] { new ContactPoint { otherCollider = Add<BoxCollider>(other) } }, relativeVelocity = new Vector3(speed, 0, 0) };
+		BoxCollider c = Add<BoxCollider>(other);
+		return new Collision { collider = c, contacts = new[] { new ContactPoint { otherCollider = c } }, relativeVelocity = new Vector3(speed, 0, 0) };
 	}
 
 	[Fact]

@@ -12,9 +12,9 @@ public class EmptyGOToPrefab : MonoBehaviour {
 		go.transform.position=transform.position;
 		go.transform.rotation=transform.rotation;
 		go.transform.localScale=transform.localScale;
-		if(GetComponent<Renderer>()!=null){
-			renderer.lightmapIndex=LightMapIndex;
-			renderer.lightmapTilingOffset=LightMapOffset;
+		if(go.GetComponent<Renderer>()!=null){
+			go.renderer.lightmapIndex=LightMapIndex;
+			go.renderer.lightmapTilingOffset=LightMapOffset;
 		}
 	}
 
