@@ -28,6 +28,14 @@ public class HelperTests : GameTest
 		Assert.False(cam.GetComponent<ColorCorrectionCurves>().enabled);
 		StandIn.Run(6);
 		Assert.Equal(82, GraphicManager.GraphicLevel);
+
+		// restarted from the pause menu, it still follows the frame rate
+		Key(KeyCode.Escape);
+		GameObject.Find("Btn_Restart").SendMessage("OnClick");
+		StandIn.Run(0.2f);
+		for (int i = 0; i < 70; i++) StandIn.Frame(0.05f);
+		Assert.Equal(67, GraphicManager.GraphicLevel);
+		Assert.Equal(0, Camera.main.cullingMask & (1 << 16));
 	}
 
 	[Fact]

@@ -15,13 +15,19 @@ public class MenuBackgroundTests : GameTest
 		Assert.All(mirrors, m => Assert.Equal("Mirror", m.transform.parent.name));
 		Assert.All(mirrors, m => Assert.Equal(m.GOToMirror.transform.localPosition, m.transform.localPosition));
 
-		MenugraphicManager graphics = Object.FindObjectOfType<MenugraphicManager>();
-		for (int i = 0; i < 32; i++) StandIn.Frame(0.1f);
-		Assert.False(MenugraphicManager.isHigh);
-		Assert.False(GameObject.Find("MenuParticles"));
-		// its five calls reach all five shells
-		for (int i = 0; i < 5; i++)
-			Assert.Same(graphics.LowMat, graphics.PM.GetObject(PoolObj.MenuPookeh).GetComponent<MenuPukeh>().Model.renderer.material);
+		MenugraphicManager graphics = null;
+		// on slow frames, and again on the next visit
+		for (int visit = 0; visit < 2; visit++)
+		{
+			if (visit > 0) Scene("MainMenu");
+			graphics = Object.FindObjectOfType<MenugraphicManager>();
+			for (int i = 0; i < 32; i++) StandIn.Frame(0.1f);
+			Assert.False(MenugraphicManager.isHigh);
+			Assert.False(GameObject.Find("MenuParticles"));
+			// its five calls reach all five shells
+			for (int i = 0; i < 5; i++)
+				Assert.Same(graphics.LowMat, graphics.PM.GetObject(PoolObj.MenuPookeh).GetComponent<MenuPukeh>().Model.renderer.material);
+		}
 
 		StandIn.Run(6.5f);
 		Assert.True(MenugraphicManager.isHigh);

@@ -35,18 +35,18 @@ public class TurretTests : GameTest
 		Assert.Equal(1, Stater.Mode);
 		Assert.False(CameraAngler.Work);
 
-		// a drag on the left half turns the gun
+		// a drag up and right on the left half raises the gun and turns it right
 		StandIn.SetTouches(new Touch(0, new Vector2(400, 300), TouchPhase.Began));
 		StandIn.Frame();
 		for (int i = 1; i <= 10; i++)
 		{
-			StandIn.SetTouches(new Touch(0, new Vector2(400 + i * 10, 300), TouchPhase.Moved));
+			StandIn.SetTouches(new Touch(0, new Vector2(400 + i * 10, 300 + i * 10), TouchPhase.Moved));
 			StandIn.Frame();
 		}
 		StandIn.SetTouches();
 		StandIn.Frame();
-		Assert.NotEqual(0, CameraAngler.VectorAngle.y);
-		Assert.Equal(Quaternion.Euler(CameraAngler.VectorAngle), tb.Pivot.transform.localRotation);
+		Assert.True(tb.Pivot.transform.forward.y > 0.1f);
+		Assert.True(tb.Pivot.transform.forward.x > 0.1f);
 
 		// the fire touch fires Dushka rounds
 		tb.Pivot.transform.localEulerAngles = Vector3.zero;
@@ -61,6 +61,14 @@ public class TurretTests : GameTest
 		Assert.Equal(0, Stater.Mode);
 		Assert.True(CameraAngler.Work);
 		Assert.Equal(60, FieldOfViewUpdater.FoV);
+
+		// switched off during its delay, it leaves the camera alone
+		tb.enabled = true;
+		StandIn.Run(0.5f);
+		tb.enabled = false;
+		StandIn.Run(1);
+		Assert.Equal(0, Stater.Mode);
+		Assert.True(CameraAngler.Work);
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ public class Menu : MonoBehaviour {
 	public static int CullMask;
 	void Awake (){
 		main=this;
+		MenuState=0;
 		LoseLabel.text=string.Empty;
 		main.gameObject.SetActive(false);
 	}

@@ -17,6 +17,7 @@ public class MenugraphicManager : MonoBehaviour {
 	public static bool isHigh = true;
 	// Use this for initialization
 	void Start () {
+		isHigh = true;
 		NexTimeToCheck = Time.unscaledTime + CheckPeriods;
 	}
 	

@@ -23,6 +23,8 @@ public class Tirbar : MonoBehaviour {
 	}
 
 	void OnDisable () {
+		// switched off during its delay, it takes no camera
+		StopAllCoroutines();
 		SetReady = false;
 		if (HasCamera)
 			CameraManager.DisableTirbarMode();
@@ -32,7 +34,8 @@ public class Tirbar : MonoBehaviour {
 	void Update () {
 		if (!SetReady)
 			return;
-		Pivot.transform.localEulerAngles = CameraAngler.VectorAngle;
+		// the drag keeps the pitch in z for the camera's rig; the pivot's pitch is its x
+		Pivot.transform.localEulerAngles = new Vector3(CameraAngler.VectorAngle.z, CameraAngler.VectorAngle.y, 0);
 		if (InputManager.Button0 && LastShoot + Statics.ShootingFireRate < Time.time)
 			Shoot();
 	}
