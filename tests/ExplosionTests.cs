@@ -45,10 +45,10 @@ public class ExplosionTests : GameTest
 		ExploadAbleJeep jeep = null;
 		StandIn.Build(() =>
 		{
-			car = Rigs.Car("Jeep", Rigs.Road(2), 20);
+			car = Rigs.Car("Jeep", Rigs.Road(2), 8);
 			jeep = Add<ExploadAbleJeep>(car.gameObject);
-			jeep.Driver = Scenes.Enemy("Driver", 0, 20);
-			jeep.Shooter = Scenes.Enemy("Gunner", 1, 20);
+			jeep.Driver = Scenes.Enemy("Driver", 0, 8);
+			jeep.Shooter = Scenes.Enemy("Gunner", 1, 8);
 			// the driver's body, seen in the jeep, is the jeep's to hit
 			GameObject body = jeep.Driver.transform.Find("Body").gameObject;
 			Object.DestroyImmediate(body.GetComponent<BulletHit>());
