@@ -49,16 +49,14 @@ public abstract class GameTest : IDisposable
 		return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
 	}
 
-	// a test that expects the game to log an exception says so
-	protected bool ExceptionExpected;
-
 	public virtual void Dispose ()
 	{
 		string thrown = StandIn.Log.Find(l => l.StartsWith("Exception:"));
 		StandIn.Reset();
 		Environment.SetEnvironmentVariable("STANDIN_DATA", null);
 		try { Directory.Delete(data, true); } catch (IOException) { }
-		Xunit.Assert.True(ExceptionExpected || thrown == null, thrown);
+		// the game logged no exception during the test
+		Xunit.Assert.True(thrown == null, thrown);
 	}
 
 	protected static GameObject Make (string name, GameObject parent = null)
