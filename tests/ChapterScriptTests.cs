@@ -123,6 +123,34 @@ public class ChapterScriptTests : GameTest
 	}
 
 	[Fact]
+	public void ChapterSixTapHidesTheTargetsShownOrStillToShow ()
+	{
+		Scene("Lvl01");
+		lvl06_FeleshManager targets = null;
+		GameObject arrow = null;
+		StandIn.Build(() =>
+		{
+			Add<Lvl06_InputManager>(Make("Lvl06Input"));
+			targets = Add<lvl06_FeleshManager>(Make("Feleshes"));
+			targets.Feleshes = new[] { arrow = Make("Arrow") };
+			arrow.SetActive(false);
+		});
+		State[] states = CameraManager.Sttr.States;
+		CameraManager.Sttr.States = new[] { states[0], states[1], states[1] };
+		targets.gameObject.SetActive(true);
+		StandIn.Run(1.1f);
+		Assert.True(arrow.activeSelf);
+		Hold(300, 300, 0);
+		Assert.False(arrow.activeSelf);
+
+		targets.gameObject.SetActive(true);
+		StandIn.Run(0.5f);
+		Hold(300, 300, 0);
+		StandIn.Run(1);
+		Assert.False(arrow.activeSelf);
+	}
+
+	[Fact]
 	public void ChapterEightRingsTheCallAndTheVoicesTakeTurns ()
 	{
 		Scene("Lvl01");

@@ -39,6 +39,42 @@ public class EnemyTests : GameTest
 	}
 
 	[Fact]
+	public void EachActionRunsOnceAnimationBetweenItsRootsThenTwoWaits ()
+	{
+		Scene("Lvl01");
+		CharacterPublics c = null;
+		GameObject start = null, end = null;
+		StandIn.Build(() =>
+		{
+			c = Scenes.Enemy("Actor", 4, 10);
+			Add<CharacterAnimator>(c.gameObject);
+			CharacterNothing wait = Add<CharacterNothing>(c.gameObject);
+			wait.WaitTime = 0.5f;
+			wait.enabled = false;
+			Scenes.Clips(c.gameObject, "Character_Wave");
+			start = Make("Start");
+			start.transform.position = new Vector3(3, 0, 9);
+			end = Make("End");
+			end.transform.position = new Vector3(1, 0, 9);
+			c.CharacterActions = new[] {
+				new CharacterAction { State = CharStt.Anim, Clip = c.animation["Character_Wave"].clip, GObject = end, GObject2 = start },
+				new CharacterAction { State = CharStt.Nothing },
+				new CharacterAction { State = CharStt.Nothing },
+				new CharacterAction { State = CharStt.Idle }
+			};
+		});
+		StandIn.Run(0.5f);
+		Assert.Equal(start.transform.position, c.transform.position);
+		StandIn.Run(0.7f);
+		Assert.Equal(CharStt.Nothing, c.State);
+		Assert.Equal(2, c.CurrentState);
+		Assert.Equal(end.transform.position, c.transform.position);
+		Assert.False(c.GetComponent<CharacterAnimator>().enabled);
+		Assert.True(Until(() => c.State == CharStt.Idle, 3));
+		Assert.False(Logged("Character End of Actions!"));
+	}
+
+	[Fact]
 	public void BackgroundShooterFiresTowardThePlayer ()
 	{
 		Scene("Lvl01");

@@ -32,6 +32,12 @@ public class EngineTests : GameTest
 		Key(KeyCode.Escape);
 		Assert.True(menu.gameObject.activeSelf);
 		Assert.Equal(0, Time.timeScale);
+		// the menu fades in
+		UIWidget widget = menu.GetComponent<UIWidget>();
+		StandIn.Frame();
+		Assert.InRange(widget.alpha, 0.01f, 0.2f);
+		StandIn.Run(0.4f);
+		Assert.Equal(Color.white, widget.color);
 
 		Key(KeyCode.Escape);
 		Assert.Equal(1, Time.timeScale);

@@ -106,6 +106,8 @@ public class GunfightTests : GameTest
 		Scene("Lvl01");
 		foreach (CharacterPublics e in MNGR.Enemies) e.GetComponent<CharacterShooting>().enabled = false;
 		CharacterPublics target = MNGR.Enemies[0];
+		// far from the world's origin: the bullet's first step starts where it is fired
+		target.transform.position += new Vector3(0, 0, 40);
 		Time.timeScale = 0.5f;
 		TimeManager.main.enabled = false;
 		Vector3 from = target.transform.position + new Vector3(0, 0.8f, -5);

@@ -19,7 +19,7 @@ public class HelperTests : GameTest
 		Assert.True(cam.GetComponent<ColorCorrectionCurves>().enabled);
 		Assert.False(cam.GetComponent<FastBloom>().enabled);
 		StandIn.Run(1);
-		Assert.InRange(float.Parse(counter.GetComponent<TextMesh>().text), 110, 130);
+		Assert.InRange(float.Parse(counter.GetComponent<TextMesh>().text), 55, 65);
 
 		for (int i = 0; i < 140; i++) StandIn.Frame(0.05f);
 		Assert.Equal(75, GraphicManager.GraphicLevel);

@@ -34,6 +34,28 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void ItemsFadeBackInAtOnceAndSlideWithoutAWidget ()
+	{
+		InGameMenuAnim item = null, bare = null;
+		StandIn.Build(() =>
+		{
+			GameObject g = Make("Item");
+			Add<UIWidget>(g);
+			item = Add<InGameMenuAnim>(g);
+			item.ThisStt = 5;
+			bare = Add<InGameMenuAnim>(Make("Bare"));
+			bare.ThisStt = 5;
+			bare.IsWidget = false;
+			bare.Delta = new Vector3(0, 0, 20);
+		});
+		StandIn.Run(3);
+		Menu.MenuState = 5;
+		StandIn.Run(0.2f);
+		Assert.InRange(item.GetComponent<UIWidget>().alpha, 0.5f, 1);
+		Assert.InRange(bare.transform.localPosition.z, 1, 19);
+	}
+
+	[Fact]
 	public void DragScrollsTheChapterListWithinItsBounds ()
 	{
 		Scene("MainMenu", 1.5f);

@@ -101,6 +101,14 @@ public class ServerTests : GameTest
 		StandIn.Tap(ad);
 		Assert.True(Logged("Analytics: LorlatixAdClick Game=Desert Runner"));
 		Assert.True(Logged("OpenURL: market://details?id=com.sampledev.runner"));
+
+		// a picture the server can't give is neither cached nor shown
+		Texture shown = ad.renderer.material.mainTexture;
+		ad.GetComponent<LorlatixGameBtn>().SetupBtn("Gone", "market://details?id=gone", "9", "http://www.ads-server.example/games/ads/pictures/gone.jpg");
+		string gone = Path.Combine(Application.persistentDataPath, "gone.jpg");
+		Assert.True(Until(() => server.Requests.Exists(r => r.Contains("gone.jpg"))));
+		Assert.False(Until(() => File.Exists(gone), 1.5f));
+		Assert.Same(shown, ad.renderer.material.mainTexture);
 	}
 
 	[Fact]

@@ -11,6 +11,7 @@ public class AlphaAnimation : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		Widget=GetComponent<UIWidget>();
+		ThisColor=Widget.color;
 	}
 
 	void Start(){
@@ -38,7 +39,8 @@ public class AlphaAnimation : MonoBehaviour {
 			Widget.color=ThisColor;
 		}
 		else{
-			ThisColor.a=1;
+			DTime=Mathf.Min(0.04f,Time.unscaledDeltaTime);
+			ThisColor.a=Mathf.Min(1,ThisColor.a+DTime*3);
 			Widget.color=ThisColor;
 		}
 	}

@@ -10,6 +10,12 @@ public class Bullet : MonoBehaviour
 	}
 	RaycastHit Hit;
 	Vector3 OldPos;
+
+	// a fired or reused bullet measures its first step from where it is fired
+	void OnEnable ()
+	{
+		OldPos = transform.position;
+	}
 	
 	// Update is called once per frame
 	void Update ()

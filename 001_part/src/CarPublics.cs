@@ -147,8 +147,8 @@ public class CarPublics : MonoBehaviour
 
 	/// <summary>
 	/// Sets the on or off state at once, then after Delay gives control to CarMobileControl for the
-	/// player or to CarAI. Non-player cars drop BackLightsObj, so Gas and Brake never toggle
-	/// lights.
+	/// player or to CarAI, which stays off when the car is switched off. Non-player cars drop
+	/// BackLightsObj, so Gas and Brake never toggle lights.
 	/// </summary>
 	public IEnumerator Switch(bool OnOff, bool isPlayer, float Delay)
 	{
@@ -181,7 +181,7 @@ public class CarPublics : MonoBehaviour
 			{
 				GetComponent<CarMobileControl>().enabled = false;
 			}
-			GetComponent<CarAI>().enabled = true;
+			GetComponent<CarAI>().enabled = OnOff;
 
 		}
 	  

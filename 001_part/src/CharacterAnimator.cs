@@ -29,7 +29,7 @@ public class CharacterAnimator : MonoBehaviour
 		if (FinalRoot!=null)
 		{
 			FR = FinalRoot;
-			if (NWait) noWait = true;
+			noWait = NWait;
 		}else{
 			FR = null;
 		}
@@ -81,8 +81,14 @@ public class CharacterAnimator : MonoBehaviour
 			}else{
 				MoveRootBefore(FR);
 			}
+			// the final root is reached once, and the state applied once
+			FR = null;
 
-			if (ApllyS) GetComponent<CharacterPublics>().ApplyState();
+			if (ApllyS)
+			{
+				ApllyS = false;
+				GetComponent<CharacterPublics>().ApplyState();
+			}
 		}
 	}
 

@@ -24,6 +24,8 @@ public class CharacterNothing : MonoBehaviour
 	private IEnumerator ManageState ()
 	{
 		yield return new WaitForSeconds(WaitTime);
+		// off again, so that a next Nothing action starts its own wait
+		enabled = false;
 		GetComponent<CharacterPublics>().ApplyState();
 	}
 }

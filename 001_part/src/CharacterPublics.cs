@@ -186,6 +186,7 @@ public class CharacterPublics : MonoBehaviour {
     }
     void OnDisable() {
         MNGR.Enemies.Remove(this);
+        if (MNGR.Friend == this) MNGR.Friend = null;
     }
     void SetRagDoll() {
         RagDoll = MNGR.PM.GetObject(PoolObj.RagDoll);

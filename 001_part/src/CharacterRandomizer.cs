@@ -28,6 +28,10 @@ public class CharacterRandomizer : MonoBehaviour {
             }
         } else {
             GenerateCharcter(Visuals);
+            CharacterPublics CP = GetComponent<CharacterPublics>();
+            if (CP != null) {
+                CP.Visuals = Visuals;
+            }
         }
     }
     void GenerateCharcter() {

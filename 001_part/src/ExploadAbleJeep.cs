@@ -13,6 +13,7 @@ public class ExploadAbleJeep : MonoBehaviour
 	public float Life=15;
 	public CharacterPublics Driver;
 	public CharacterPublics Shooter;
+	bool Exploded;
 	// Use this for initialization
 	void Start ()
 	{
@@ -48,6 +49,9 @@ public class ExploadAbleJeep : MonoBehaviour
 
 	public void Explode()
 	{
+		// hits that come before the jeep is gone at the frame's end blow it up only once
+		if (Exploded) return;
+		Exploded = true;
 		Lvl08_EnemyCArsManager.Actives--;
 		PublicFunctions.CreateExplosionVisuals(transform.position);
 		CP.SwitchOnOff = false;

@@ -21,7 +21,7 @@ public class FPSCounter : MonoBehaviour {
 		}
 		else{
 			lastF=FC/time;
-			gt.text=string.Empty+lastF*2f;
+			gt.text=string.Empty+lastF;
 			FC=0;
 			time=0;
 		}

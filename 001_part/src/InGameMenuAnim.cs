@@ -40,15 +40,15 @@ public class InGameMenuAnim : MonoBehaviour {
 		DTime=Mathf.Min(0.04f,Time.unscaledDeltaTime);
 		if(Menu.MenuState!=ThisStt){
 			transform.localPosition+=(OutPos-transform.localPosition)*DTime*4;	
-			if(AlphaAnimate){
-					ThisColor.a+=-DTime*10;
+			if(AlphaAnimate&&IsWidget){
+					ThisColor.a=Mathf.Clamp01(ThisColor.a-DTime*10);
 					Widget.color=ThisColor;
 			}
 		}
 		else{
 			transform.localPosition+=(InPos-transform.localPosition)*DTime*4;
-			if(AlphaAnimate){
-					ThisColor.a+=DTime*3;
+			if(AlphaAnimate&&IsWidget){
+					ThisColor.a=Mathf.Clamp01(ThisColor.a+DTime*3);
 					Widget.color=ThisColor;
 			}		
 		}

@@ -100,6 +100,8 @@ public class LorlatixGameBtn : MonoBehaviour
 			
 			
 			yield return www;
+			// a failed download is neither cached nor shown
+			if (www.error != null) yield break;
 			
 			go.renderer.material.mainTexture = new Texture2D(AdWidth,AdHeight, TextureFormat.DXT1, false);
 			www.LoadImageIntoTexture(go.renderer.material.mainTexture as Texture2D);

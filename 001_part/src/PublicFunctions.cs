@@ -67,6 +67,7 @@ public class PublicFunctions : MonoBehaviour
             if (Vector3.Distance(Pos, MNGR.Enemies[i].transform.position) <= Radius)
                 MNGR.Enemies[i].Explode();
         }
+        Destroy(tempEx);
     }
 
     public static void CreateExplosionVisuals(Vector3 Pos)

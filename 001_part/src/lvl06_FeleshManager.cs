@@ -39,8 +39,9 @@ public class lvl06_FeleshManager : MonoBehaviour
     static lvl06_FeleshManager main;
     public static void Disable()
     {
-        if (!main.gameObject.activeSelf)
-            return;
+        // a tap before the targets show cancels them
+        if (main.gameObject.activeSelf)
+            main.gameObject.SetActive(false);
 
         foreach(GameObject GO in FS)
         GO.SetActive(false);
