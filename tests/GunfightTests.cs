@@ -98,6 +98,17 @@ public class GunfightTests : GameTest
 		BulletLine line = Object.FindObjectsOfType<BulletLine>().First(l => l.transform.position == from);
 		Assert.InRange(line.transform.localScale.z, 98.9f, 101.1f);
 		Assert.True(Vector3.Angle(Vector3.up, line.transform.forward) < 2);
+
+		// a slow-motion shot whose time speeds up before it flies misses along its own line
+		TimeManager.main.enabled = false;
+		Time.timeScale = 0.5f;
+		from = new Vector3(3, 2, -1);
+		PublicFunctions.ShootBullet(BulletType.AK47, from, Vector3.up, MNGR.PlayerGObj, true);
+		Time.timeScale = 1;
+		StandIn.Frame();
+		line = Object.FindObjectsOfType<BulletLine>().First(l => l.transform.position == from && l.transform.localScale.z > 0);
+		Assert.InRange(line.transform.localScale.z, 98.9f, 101.1f);
+		Assert.True(Vector3.Angle(Vector3.up, line.transform.forward) < 2);
 	}
 
 	[Fact]

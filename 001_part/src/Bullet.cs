@@ -35,7 +35,7 @@ public class Bullet : MonoBehaviour
             {
                 if (GraphicManager.GraphicLevel > Statics.Lvl_BulletLine)
                 {
-                    MNGR.PM.GetObject(PoolObj.BulletLine).GetComponent<BulletLine>().Init(StartPoint, StartPoint + (transform.position - OldPos).normalized * 100);
+                    MNGR.PM.GetObject(PoolObj.BulletLine).GetComponent<BulletLine>().Init(StartPoint, StartPoint + transform.forward * 100);
                 }
                
             }
