@@ -22,16 +22,12 @@ public class CharacterRandomizer : MonoBehaviour {
     void Start() {
         if (Randomize) {
             GenerateCharcter();
-            CharacterPublics CP = GetComponent<CharacterPublics>();
-            if (CP != null) {
-                CP.Visuals = Visuals;
-            }
         } else {
             GenerateCharcter(Visuals);
-            CharacterPublics CP = GetComponent<CharacterPublics>();
-            if (CP != null) {
-                CP.Visuals = Visuals;
-            }
+        }
+        CharacterPublics CP = GetComponent<CharacterPublics>();
+        if (CP != null) {
+            CP.Visuals = Visuals;
         }
     }
     void GenerateCharcter() {
