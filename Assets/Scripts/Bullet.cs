@@ -23,7 +23,7 @@ public class Bullet : MonoBehaviour
         if (Time.timeScale >= 1)
         {
 
-            if (Physics.Raycast(transform.position, transform.forward, out Hit, float.PositiveInfinity, (int)PublicFunctions.ShootingMask))
+            if (Physics.Raycast(transform.position, transform.forward, out Hit, float.PositiveInfinity, PublicFunctions.ShootingMask))
             {
                 PublicFunctions.HitBullet(Hit, Damage, Shooter);
                 if(GraphicManager.GraphicLevel > Statics.Lvl_BulletLine)
@@ -54,7 +54,7 @@ public class Bullet : MonoBehaviour
                 BLine.transform.rotation = Quaternion.LookRotation(transform.position - Target, transform.position - Camera.main.transform.position);
             }
 
-            if (Physics.Raycast(transform.position, transform.forward, out Hit, (transform.position - OldPos).magnitude * 1.1f + 0.1f, (int)PublicFunctions.ShootingMask))
+            if (Physics.Raycast(transform.position, transform.forward, out Hit, (transform.position - OldPos).magnitude * 1.1f + 0.1f, PublicFunctions.ShootingMask))
             {
                 PublicFunctions.HitBullet(Hit, Damage, Shooter);
                 BLine.GetComponent<BulletLine>().isHit = true;

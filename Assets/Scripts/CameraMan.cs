@@ -26,7 +26,7 @@ public class CameraMan : MonoBehaviour
 	// Use this for initialization
 	private void Start ()
 	{
-		RaycastGO = Target.GetComponent<FollowerGO>().Targert;;
+		RaycastGO = Target.GetComponent<FollowerGO>().Targert;
 		Walls = 1 << LayerMask.NameToLayer("Walls");
 	}
 	

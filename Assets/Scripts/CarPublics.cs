@@ -88,7 +88,7 @@ public class CarPublics : MonoBehaviour
 	float rot;
 
 	Vector3 Acceleration = new Vector3();
-	float Speed = new float();
+	float Speed;
 
 	#region Tadol
 	Vector3 WorldUp;
@@ -352,7 +352,7 @@ public class CarPublics : MonoBehaviour
 			{
 				WheelObjects[i].transform.position = Whit.point + Wheels[i].transform.up * Wheels[i].radius;
 				tmpSuspension = WheelObjects[i].transform.localPosition.y;
-				tmpSuspension +=(float) (Mathf.Sin((transform.position.x + transform.position.z) * 40)*0.02f);
+				tmpSuspension += Mathf.Sin((transform.position.x + transform.position.z) * 40)*0.02f;
 				SuspensionVec.x=WheelObjects[i].transform.localPosition.x;
 				SuspensionVec.y=tmpSuspension;
 				SuspensionVec.z=WheelObjects[i].transform.localPosition.z;
@@ -394,9 +394,9 @@ public class CarPublics : MonoBehaviour
 		j = 0;
 		foreach (var W in WheelObjects)
 		{
-			// Turns rpm into degrees this frame: rpm*2π/60 is radians per second and 57.29578
+			// Turns rpm into degrees this frame: rpm*2π/60 is radians per second and Rad2Deg
 			// converts to degrees, so 60 rpm spins at 360 degrees per second.
-			W.transform.Rotate(Vector3.right, -Wheels[j++].rpm * 2 * Mathf.PI / 60 * Time.deltaTime * 57.29578f, Space.Self);
+			W.transform.Rotate(Vector3.right, -Wheels[j++].rpm * 2 * Mathf.PI / 60 * Time.deltaTime * Mathf.Rad2Deg, Space.Self);
 		}
 		for (int i = 0; i < 2; i++)
 		{

@@ -22,7 +22,7 @@ public class GraphicManager : MonoBehaviour {
 
 		if(Time.time > NexTimeToCheck)
 		{
-			LastFPS = Mathf.RoundToInt((float)FramesCount / CheckPeriods);
+			LastFPS = Mathf.RoundToInt(FramesCount / CheckPeriods);
 			FramesCount = 0;
 			NexTimeToCheck = Time.time + CheckPeriods;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System.Xml.Serialization;
 using UnityEngine.Cloud.Analytics;
 using SimpleJSON;
 
@@ -9,7 +8,7 @@ using SimpleJSON;
 public class LorlatixMoreGames : MonoBehaviour 
 {
 	public GameObject[] Btns;
-	public static  SimpleJSON.JSONNode ReceivedData = null;
+	public static  JSONNode ReceivedData = null;
 	public static bool ConnectedToNet;
 	public string ThisAppID = "1";
 	
@@ -52,7 +51,7 @@ public class LorlatixMoreGames : MonoBehaviour
 			
 			int i = 1;
 			
-			SimpleJSON.JSONNode Class = ReceivedData["Apps"]["App" + i];
+			JSONNode Class = ReceivedData["Apps"]["App" + i];
 			
 			while(Class != null && i <= Btns.Length)
 			{
