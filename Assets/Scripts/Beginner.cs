@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Beginner : MonoBehaviour
 {
-    public Beginner()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -20,9 +16,5 @@ public class Beginner : MonoBehaviour
             Time.timeScale = 0F;
             Application.LoadLevel(1);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

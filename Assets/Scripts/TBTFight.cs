@@ -40,13 +40,11 @@ public class TBTFight : MonoBehaviour
 	
 	void OnEnable () 
 	{		
-		Vector3 CameraPosZ = transform.position + transform.forward * 0.99f;
 		GameObject TBTreference = new GameObject("OOO");
 		TBTreference.transform.position = transform.position + new Vector3(0,1.451f,0) + transform.forward * 0.99f;
 		TBTreference.transform.parent = transform;
 		TBTreference.transform.localEulerAngles = new Vector3(0,270,0);
 		
-		CameraPosZ.y += 1.451f;
 		CameraManager.EnableTBT(TBTreference.transform.position, TBTreference.transform.rotation);
 		GAnim = GetComponent<LorlatixAnimator>();
 		GAnim.Play("Character_TBT_Idle1");

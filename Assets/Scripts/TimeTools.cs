@@ -8,7 +8,6 @@ public class TimeTools : MonoBehaviour {
 	}
 	public static long GetCurrentTimeStamp() {
 		DateTime Year2010 = new DateTime(2010, 1, 1, 8, 0, 0, DateTimeKind.Utc);
-		long tmpReturn = (long)(DateTime.UtcNow - Year2010).TotalSeconds;
-		return tmpReturn;
+		return (long)(DateTime.UtcNow - Year2010).TotalSeconds;
 	}
 }

@@ -18,20 +18,18 @@ public class UnityAnalyticsIntegration : MonoBehaviour {
 
     public static void Win() {
         Debug.Log("AnalyticWin");
-        string s = "win";
         Dictionary<string, object> pairs = new Dictionary<string, object>();
         pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty2 * 10f)) / 10f);
         pairs.Add("scene", Application.loadedLevelName);
         pairs.Add("graphicLvl", (Mathf.Round(GraphicManager.GraphicLevel/10f)*10f));
-        UnityAnalytics.CustomEvent(s, pairs);
+        UnityAnalytics.CustomEvent("win", pairs);
     }
     public static void Lose() {
         Debug.Log("AnalyticLose");
-        string s = "gameOver";
         Dictionary<string, object> pairs = new Dictionary<string, object>();
         pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty2 * 10f)) / 10f);
         pairs.Add("scene", Application.loadedLevelName);
         pairs.Add("graphicLvl", (Mathf.Round(GraphicManager.GraphicLevel/10f)*10f));
-        UnityAnalytics.CustomEvent(s, pairs);
+        UnityAnalytics.CustomEvent("gameOver", pairs);
     }
 }
