@@ -92,16 +92,16 @@ public class CharacterAnimator : MonoBehaviour
 		}
 	}
 
-	private void MoveRoot (GameObject RR)
+	private void MoveRoot (GameObject Root)
 	{
-		R = RR;
+		R = Root;
 		ChangeRootPos = true;
 	}
 
-	private void MoveRootBefore (GameObject RR)
+	private void MoveRootBefore (GameObject Root)
 	{
-		transform.position = RR.transform.position;
-		transform.rotation = RR.transform.rotation;
+		transform.position = Root.transform.position;
+		transform.rotation = Root.transform.rotation;
 		enabled = false;
 	}
 }

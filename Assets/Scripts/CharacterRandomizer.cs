@@ -31,35 +31,35 @@ public class CharacterRandomizer : MonoBehaviour {
         }
     }
     void GenerateCharcter() {
-        int att = Random.Range(0, 2);
-        Visuals[0] = att;
+        int TextureIndex = Random.Range(0, 2);
+        Visuals[0] = TextureIndex;
         if ((Visuals[1] = Random.Range(0, 2)) == 0) {
             foreach (GameObject G in ABodies) {
                 G.SetActive(false);
             }
             foreach (GameObject G in BBodies) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = BBodyTextures[att];
+                G.renderer.material.mainTexture = BBodyTextures[TextureIndex];
             }
         } else {
             foreach (GameObject G in ABodies) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = ABodyTextures[att];
+                G.renderer.material.mainTexture = ABodyTextures[TextureIndex];
             }
             foreach (GameObject G in BBodies) {
                 G.SetActive(false);
             }
         }
 
-        att = Random.Range(0, 2);
-        Visuals[2] = att;
+        TextureIndex = Random.Range(0, 2);
+        Visuals[2] = TextureIndex;
         if ((Visuals[3] = Random.Range(0, 2)) == 0) {
             foreach (GameObject G in AHeads) {
                 G.SetActive(false);
             }
             foreach (GameObject G in BHeads) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = BHeadTextures[att];
+                G.renderer.material.mainTexture = BHeadTextures[TextureIndex];
             }
 
             foreach (GameObject G in BEyes) {
@@ -68,7 +68,7 @@ public class CharacterRandomizer : MonoBehaviour {
         } else {
             foreach (GameObject G in AHeads) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = AHeadTextures[att];
+                G.renderer.material.mainTexture = AHeadTextures[TextureIndex];
             }
             foreach (GameObject G in BHeads) {
                 G.SetActive(false);
@@ -80,7 +80,7 @@ public class CharacterRandomizer : MonoBehaviour {
         }
     }
     public void GenerateCharcter(int[] Vis) {
-        int att = Vis[0];
+        int TextureIndex = Vis[0];
 
         if (Vis[1] == 0) {
             foreach (GameObject G in ABodies) {
@@ -88,26 +88,26 @@ public class CharacterRandomizer : MonoBehaviour {
             }
             foreach (GameObject G in BBodies) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = BBodyTextures[att];
+                G.renderer.material.mainTexture = BBodyTextures[TextureIndex];
             }
         } else {
             foreach (GameObject G in ABodies) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = ABodyTextures[att];
+                G.renderer.material.mainTexture = ABodyTextures[TextureIndex];
             }
             foreach (GameObject G in BBodies) {
                 G.SetActive(false);
             }
         }
 
-        att = Vis[2];
+        TextureIndex = Vis[2];
         if (Vis[3] == 0) {
             foreach (GameObject G in AHeads) {
                 G.SetActive(false);
             }
             foreach (GameObject G in BHeads) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = BHeadTextures[att];
+                G.renderer.material.mainTexture = BHeadTextures[TextureIndex];
             }
 
             foreach (GameObject G in BEyes) {
@@ -116,7 +116,7 @@ public class CharacterRandomizer : MonoBehaviour {
         } else {
             foreach (GameObject G in AHeads) {
                 G.SetActive(true);
-                G.renderer.material.mainTexture = AHeadTextures[att];
+                G.renderer.material.mainTexture = AHeadTextures[TextureIndex];
             }
             foreach (GameObject G in BHeads) {
                 G.SetActive(false);

@@ -4,7 +4,7 @@ using System.Collections;
 public class CharacterShooting : MonoBehaviour {
     public GameObject KillerT;
     float T = 0;
-    GameObject trns;
+    GameObject LookTarget;
     bool isFiring = false;
     GameObject CurrentEnemy;
     Quaternion mainRot;
@@ -21,9 +21,9 @@ public class CharacterShooting : MonoBehaviour {
     }
     public void StartShooting() {
         isEnemy = GetComponent<CharacterPublics>().isEnemy;
-        if (!trns) {
-            trns = new GameObject();
-            trns.hideFlags = HideFlags.HideAndDontSave;
+        if (!LookTarget) {
+            LookTarget = new GameObject();
+            LookTarget.hideFlags = HideFlags.HideAndDontSave;
         }
         setEnemy();
         enabled = true;
@@ -70,8 +70,8 @@ public class CharacterShooting : MonoBehaviour {
             }
         }
         if (CurrentEnemy != null) {
-            trns.transform.position = new Vector3(CurrentEnemy.transform.position.x, transform.position.y, CurrentEnemy.transform.position.z);
-            RotToLookAt = Quaternion.LookRotation(((trns.transform.position) - transform.position), transform.up);
+            LookTarget.transform.position = new Vector3(CurrentEnemy.transform.position.x, transform.position.y, CurrentEnemy.transform.position.z);
+            RotToLookAt = Quaternion.LookRotation(((LookTarget.transform.position) - transform.position), transform.up);
             mainRot = transform.rotation;
             T = 0;
         }

@@ -37,10 +37,10 @@ public class DieVisuals : MonoBehaviour
     }
 
     // Kill 
-    public void DieVisual (Transform Killer2)
+    public void DieVisual (Transform KilledBy)
     {
         float Dist = 1.5f;
-        Vector3 KillerDir = transform.position - Killer2.position;
+        Vector3 KillerDir = transform.position - KilledBy.position;
         Vector3 KD = new Vector3(KillerDir.x,0,KillerDir.z);
 
 		Vector3 UnsettledPos;
@@ -63,7 +63,7 @@ public class DieVisuals : MonoBehaviour
 		DeadPos = SettledPos;
                 
         isDead = true;
-        Killer = Killer2;
+        Killer = KilledBy;
         transform.parent = null;
         GetComponent<CameraMan>().enabled = false;
     }

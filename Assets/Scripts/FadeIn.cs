@@ -5,7 +5,7 @@ public class FadeIn : MonoBehaviour
 {
     Color ThisColor;
     Vector3 BeginPos;
-    Vector3 SS = new Vector3 (0f, 0f, 0f);
+    Vector3 Drift = new Vector3 (0f, 0f, 0f);
     bool hasPressed;
 	// Use this for initialization
 	void Start () 
@@ -33,10 +33,10 @@ public class FadeIn : MonoBehaviour
             }
         }
 
-        SS += new Vector3(Random.Range(-Time.deltaTime, Time.deltaTime), Random.Range(-Time.deltaTime, Time.deltaTime), Random.Range(-Time.deltaTime, Time.deltaTime));
+        Drift += new Vector3(Random.Range(-Time.deltaTime, Time.deltaTime), Random.Range(-Time.deltaTime, Time.deltaTime), Random.Range(-Time.deltaTime, Time.deltaTime));
         transform.localPosition -= (transform.localPosition - BeginPos) * Time.deltaTime;
-        SS -= SS * Time.deltaTime;
-        transform.position += SS * Time.deltaTime;
+        Drift -= Drift * Time.deltaTime;
+        transform.position += Drift * Time.deltaTime;
 
         renderer.material.color = ThisColor;
 	}

@@ -4,7 +4,7 @@ using System.Collections;
 public class IdleShooting : MonoBehaviour 
 {
 	public float Delay;
-	GameObject trns;
+	GameObject LookTarget;
 	public GameObject MPoint;
 	float LastShootTime;
 	bool isFiring;
@@ -29,8 +29,8 @@ public class IdleShooting : MonoBehaviour
 		{
 			transform.Rotate(0,Random.Range(0,360),0);
 		}
-		trns = new GameObject();
-		trns.hideFlags = HideFlags.HideAndDontSave;
+		LookTarget = new GameObject();
+		LookTarget.hideFlags = HideFlags.HideAndDontSave;
 	}
 
 	void Update () 
@@ -129,8 +129,8 @@ public class IdleShooting : MonoBehaviour
 	
 	void Muzzlize()
 	{
-		trns.transform.position = new Vector3(MNGR.PlayerGObj.transform.position.x, transform.position.y , MNGR.PlayerGObj.transform.position.z);
-		transform.LookAt(trns.transform,transform.up);
+		LookTarget.transform.position = new Vector3(MNGR.PlayerGObj.transform.position.x, transform.position.y , MNGR.PlayerGObj.transform.position.z);
+		transform.LookAt(LookTarget.transform,transform.up);
 		MNGR.PM.GetObject(PoolObj.Muzzle).GetComponent<Muzzle>().Init(MPoint.transform.position, 1);
 		
 		LastShootTime = Time.time;

@@ -4,7 +4,7 @@ using System.Collections;
 public class JustShooting : MonoBehaviour 
 {
 	public float Delay;
-	GameObject trns;
+	GameObject LookTarget;
 	public GameObject MPoint;
 	float LastShootTime;
 	bool isFiring;
@@ -19,8 +19,8 @@ public class JustShooting : MonoBehaviour
 		{
 			transform.localScale = new Vector3(-1,1,1);
 		}
-		trns = new GameObject();
-		trns.hideFlags = HideFlags.HideAndDontSave;
+		LookTarget = new GameObject();
+		LookTarget.hideFlags = HideFlags.HideAndDontSave;
 		
 		StartCoroutine (Shoot());
 		
@@ -112,8 +112,8 @@ public class JustShooting : MonoBehaviour
 	
 	void Muzzlize()
 	{
-		trns.transform.position = new Vector3(MNGR.PlayerGObj.transform.position.x, transform.position.y , MNGR.PlayerGObj.transform.position.z);
-		transform.LookAt(trns.transform,transform.up);
+		LookTarget.transform.position = new Vector3(MNGR.PlayerGObj.transform.position.x, transform.position.y , MNGR.PlayerGObj.transform.position.z);
+		transform.LookAt(LookTarget.transform,transform.up);
 		MNGR.PM.GetObject(PoolObj.Muzzle).GetComponent<Muzzle>().Init(MPoint.transform.position, 1);
 		if (GraphicManager.GraphicLevel > Statics.Lvl_BulletLine)
 		{

@@ -47,12 +47,10 @@ public class LorlatixGameBtn : MonoBehaviour
 	public void OnClick()
 	{
 		
-		Dictionary <string, System.Object> MyDicEvnts = new Dictionary<string, object>();
+		Dictionary <string, object> MyDicEvnts = new Dictionary<string, object>();
 		MyDicEvnts.Add("Game",AppName);
 		
-		string MyEvntName = "LorlatixAdClick";
-		
-		UnityAnalytics.CustomEvent(MyEvntName, MyDicEvnts);
+		UnityAnalytics.CustomEvent("LorlatixAdClick", MyDicEvnts);
 		
 		Debug.Log(AppName);
 		Application.OpenURL(AppUrl);
@@ -87,12 +85,12 @@ public class LorlatixGameBtn : MonoBehaviour
 		
 		if(File.Exists(localName))
 		{
-			WWW ccc = new WWW("file:///" + localName);
+			WWW Cached = new WWW("file:///" + localName);
 			
-			yield return ccc;
+			yield return Cached;
 			
 			go.renderer.material.mainTexture = new Texture2D(AdWidth,AdHeight, TextureFormat.DXT1, false);
-			ccc.LoadImageIntoTexture(go.renderer.material.mainTexture as Texture2D);
+			Cached.LoadImageIntoTexture(go.renderer.material.mainTexture as Texture2D);
 		}
 		else
 		{

@@ -14,8 +14,8 @@ public class PookeManager : MonoBehaviour
 
     public GameObject Mirror;
 
-    GameObject TMP;
-    GameObject TMP2;
+    GameObject Dropped;
+    GameObject DroppedMirror;
 
     public GameObject LightObj;
     void DropPooke()
@@ -26,21 +26,21 @@ public class PookeManager : MonoBehaviour
 
         StartCoroutine(LightAct());
 
-        TMP = PM.GetObject(PoolObj.MenuPookeh);
-        TMP2 = PM.GetObject(PoolObj.MenuPookehR);
+        Dropped = PM.GetObject(PoolObj.MenuPookeh);
+        DroppedMirror = PM.GetObject(PoolObj.MenuPookehR);
 
-        TMP2.GetComponent<PookeMirror>().GOToMirror = TMP;
+        DroppedMirror.GetComponent<PookeMirror>().GOToMirror = Dropped;
 
-        TMP2.SetActive(true);
+        DroppedMirror.SetActive(true);
 
-        TMP.transform.position = transform.position;
-        TMP.transform.eulerAngles = new Vector3(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360));
-        TMP.SetActive(true);
-        TMP.rigidbody.velocity = Vector3.zero;
-        TMP.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(1.7f, 2.5f), 0, UnityEngine.Random.Range(-0.00005f, 0.00005f)));
+        Dropped.transform.position = transform.position;
+        Dropped.transform.eulerAngles = new Vector3(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360));
+        Dropped.SetActive(true);
+        Dropped.rigidbody.velocity = Vector3.zero;
+        Dropped.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(1.7f, 2.5f), 0, UnityEngine.Random.Range(-0.00005f, 0.00005f)));
 
-        TMP.rigidbody.angularVelocity = Vector3.zero;
-        TMP.rigidbody.AddTorque(new Vector3(UnityEngine.Random.Range(-0.095f, 0.095f), UnityEngine.Random.Range(-0.095f, 0.095f), UnityEngine.Random.Range(-0.095f, 0.095f)));
+        Dropped.rigidbody.angularVelocity = Vector3.zero;
+        Dropped.rigidbody.AddTorque(new Vector3(UnityEngine.Random.Range(-0.095f, 0.095f), UnityEngine.Random.Range(-0.095f, 0.095f), UnityEngine.Random.Range(-0.095f, 0.095f)));
     }
 
     IEnumerator LightAct()

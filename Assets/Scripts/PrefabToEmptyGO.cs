@@ -19,11 +19,11 @@ public class PrefabToEmptyGO : MonoBehaviour {
 			Debug.LogError(gameObject.name+" Not Found in Resources/Prefabs/");
 			return;
 		}
-		GameObject go2=new GameObject(gameObject.name);
-		go2.transform.position=transform.position;
-		go2.transform.localScale=transform.localScale;
-		go2.transform.rotation=transform.rotation;
-		EmptyGOToPrefab e=go2.AddComponent<EmptyGOToPrefab>();
+		GameObject EmptyGO=new GameObject(gameObject.name);
+		EmptyGO.transform.position=transform.position;
+		EmptyGO.transform.localScale=transform.localScale;
+		EmptyGO.transform.rotation=transform.rotation;
+		EmptyGOToPrefab e=EmptyGO.AddComponent<EmptyGOToPrefab>();
 		if(GetComponent<Renderer>()!=null){
 			e.LightMapIndex=renderer.lightmapIndex;
 			e.LightMapOffset=renderer.lightmapTilingOffset;

@@ -48,9 +48,9 @@ public class PublicFunctions : MonoBehaviour
 	
 	public static void CreateExplosion(Vector3 Pos, float Radius)
 	{
-        PublicFunctions.CreateExplosionVisuals(Pos);
+        CreateExplosionVisuals(Pos);
         //Bisi Shikanja
-        Collider[] Objs = Physics.OverlapSphere(Pos, Radius, (int)(ExplosiveThrowableMask));
+        Collider[] Objs = Physics.OverlapSphere(Pos, Radius, ExplosiveThrowableMask);
         foreach (Collider CC in Objs)
         {
             if (CC.rigidbody)
@@ -59,15 +59,11 @@ public class PublicFunctions : MonoBehaviour
             }
         }
         //Dealing Damage
-        GameObject tempEx = new GameObject();
-        tempEx.transform.position = Pos;
-
         for (int i = MNGR.Enemies.Count - 1; i >= 0; i--)
         {
             if (Vector3.Distance(Pos, MNGR.Enemies[i].transform.position) <= Radius)
                 MNGR.Enemies[i].Explode();
         }
-        Destroy(tempEx);
     }
 
     public static void CreateExplosionVisuals(Vector3 Pos)
@@ -78,14 +74,14 @@ public class PublicFunctions : MonoBehaviour
 
     public static void ShootBullet(BulletType Type, Vector3 Pos, Vector3 Rot, GameObject Shooter, bool isPlayer)
     {
-        Vector3 Miss3;
+        Vector3 Miss;
         if (isPlayer)
-            Miss3 = new Vector3(Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss), Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss), Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss));
+            Miss = new Vector3(Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss), Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss), Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss));
         else
-            Miss3 = new Vector3(Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss)) / DifficultyManager.Difficulty2;
+            Miss = new Vector3(Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss)) / DifficultyManager.Difficulty2;
         if (Time.timeScale >= 1)
         {
-            if (Physics.Raycast(Pos, Rot.normalized + Miss3, out Hit, Mathf.Infinity, ShootingMask))
+            if (Physics.Raycast(Pos, Rot.normalized + Miss, out Hit, Mathf.Infinity, ShootingMask))
             {
                 switch (Type)
                 {
@@ -104,31 +100,31 @@ public class PublicFunctions : MonoBehaviour
             else
             {
                 if (GraphicManager.GraphicLevel > Statics.Lvl_BulletLine)
-                    MNGR.PM.GetObject(PoolObj.BulletLine).GetComponent<BulletLine>().Init(Pos, Pos + (Rot.normalized + Miss3) * 100);
+                    MNGR.PM.GetObject(PoolObj.BulletLine).GetComponent<BulletLine>().Init(Pos, Pos + (Rot.normalized + Miss) * 100);
             }
         }
         else
         {
             TempBullet = MNGR.PM.GetObject(PoolObj.Bullet);
-            Bullet BBB = TempBullet.GetComponent<Bullet>();
-            BBB.Shooter = Shooter;
-            BBB.StartPoint = Pos;
-            BBB.BLine = MNGR.PM.GetObject(PoolObj.BulletLine);
+            Bullet SlowBullet = TempBullet.GetComponent<Bullet>();
+            SlowBullet.Shooter = Shooter;
+            SlowBullet.StartPoint = Pos;
+            SlowBullet.BLine = MNGR.PM.GetObject(PoolObj.BulletLine);
             switch (Type)
             {
                 case BulletType.AK47:
-                    BBB.Damage = Statics.AK47Damage;
+                    SlowBullet.Damage = Statics.AK47Damage;
                     break;
                 case BulletType.Dushka:
-                    BBB.Damage = Statics.DushkaDamage;
+                    SlowBullet.Damage = Statics.DushkaDamage;
                     break;
             }
-            TempBullet.transform.forward = Rot.normalized + Miss3;
+            TempBullet.transform.forward = Rot.normalized + Miss;
             TempBullet.transform.position = Pos;
             TempBullet.SetActive(true);
-            if (BBB.BLine)
+            if (SlowBullet.BLine)
             {
-                BBB.BLine.GetComponent<BulletLine>().Init(Pos, Pos);
+                SlowBullet.BLine.GetComponent<BulletLine>().Init(Pos, Pos);
             }
         }
     }

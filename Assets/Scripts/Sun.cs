@@ -60,11 +60,11 @@ public class Sun : MonoBehaviour {
 			
 			float x = -0.3f/SunReflection.transform.localPosition.z;
 			SunReflection.transform.localPosition *= x;
-			float Mng = SunReflection.transform.localPosition.magnitude - 0.35f;
-			Mng = Mathf.Max(0.0f,Mng);
-			Mng = Mathf.Min(0.6f,Mng);
-			Mng = 1.0f + Mng*6.0f;
-			SunReflection.transform.localScale = SuneOrginalSize*Mng;
+			float Scale = SunReflection.transform.localPosition.magnitude - 0.35f;
+			Scale = Mathf.Max(0.0f,Scale);
+			Scale = Mathf.Min(0.6f,Scale);
+			Scale = 1.0f + Scale*6.0f;
+			SunReflection.transform.localScale = SuneOrginalSize*Scale;
 			
 			Vec.x = SunReflection.transform.localPosition.x*-0.3f;
 			Vec.y = SunReflection.transform.localPosition.y*-0.3f;
