@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 24's driving parts: the car ride starts, riders shoot from the cars, the ride ends at the Dushka
+// The chapters' driving parts: the car ride starts, riders shoot from the cars, the ride ends at the Dushka
 public class CarChapterTests : GameTest
 {
 	CarPublics car;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 24 (chapter flow and endings), 15 (game over, restart, main menu, pause background), 25 (difficulty)
+// Chapter flow and endings; game over, restart, main menu, pause background; difficulty
 public class ChapterFlowTests : GameTest
 {
 	static GameObject Child (string name) { return Make(name); }

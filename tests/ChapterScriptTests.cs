@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 24: each chapter's own scripts run their sequence
+// Each chapter's own scripts run their sequence
 public class ChapterScriptTests : GameTest
 {
 	static CharacterPublics Dead (string name, GameObject parent = null)

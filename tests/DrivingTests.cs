@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: driving, by tilt, touch or keys; waypoints; AI cars; the speedometer and the following camera
+// Driving, by tilt, touch or keys; waypoints; AI cars; the speedometer and the following camera
 public class DrivingTests : GameTest
 {
 	CarPublics car;

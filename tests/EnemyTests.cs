@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 17: characters run their action lists, walk, shoot at the player or the friend; the player
+// Characters run their action lists, walk, shoot at the player or the friend; the player
 // breathes hard, dies, and the camera falls toward the killer
 public class EnemyTests : GameTest
 {

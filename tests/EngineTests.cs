@@ -5,7 +5,7 @@ using Xunit;
 
 public class EngineTests : GameTest
 {
-	// Job 15: Escape pauses (time stops, the menu shows) and a second Escape resumes
+	// Escape pauses (time stops, the menu shows) and a second Escape resumes
 	[Fact]
 	public void EscapePausesAndResumes ()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 23: exploding barrels, enemy jeeps and the explosions of the chapters
+// Exploding barrels, enemy jeeps and the explosions of the chapters
 public class ExplosionTests : GameTest
 {
 	static bool Exploded () { return Object.FindObjectsOfType<ExplosionVisual>().Length > 0; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 18 (hand-to-hand fight) and 19 (knife catch), in the example's chapter scene
+// The hand-to-hand fight and the knife catch, in the example's chapter scene
 public class FightTests : GameTest
 {
 	TBTFight fighter;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 16 (gunfight) and 17 (enemies), in the example's chapter scene
+// The gunfight and its enemies, in the example's chapter scene
 public class GunfightTests : GameTest
 {
 	static GameObject[] Active (string name)

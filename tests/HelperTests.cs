@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 14 (graphics level), 26 (notifications), 27 (scene helpers) and the sequencing helpers of job 24
+// The graphics level, notifications, scene helpers and the chapters' sequencing helpers
 public class HelperTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 7: lives, through PlayLifes, PlayLifeReducer and SafeInt
+// Lives, through PlayLifes, PlayLifeReducer and SafeInt
 public class LivesTests : GameTest
 {
 	static void Saved (int lives, long secondsAgo)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 13: the shells behind the main menu, and the menu's graphic level
+// The shells behind the main menu, and the menu's graphic level
 public class MenuBackgroundTests : GameTest
 {
 	[Fact]

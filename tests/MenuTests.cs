@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 (pages), 5 (chapters), 6 (languages), 9 (ad and buying), 11 (delete data), 12 (car control, in the pause menu)
+// The main menu's pages, chapters, languages, ad and buying, deleting data, and the pause menu's car control
 public class MenuTests : GameTest
 {
 	static void Tap (string name, float wait = 1.5f)

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 (licence gate), 8 (social rewards) and 10 (more games), against the server stand-in
+// The licence gate, social rewards and more games, against the server stand-in
 public class ServerTests : GameTest
 {
 	GameServer server;

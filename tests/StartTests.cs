@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 (splash and first language) and 3 (tap to begin)
+// The splash and first language, and tap to begin
 public class StartTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21: the stealth drive and its doubt bar
+// The stealth drive and its doubt bar
 public class StealthTests : GameTest
 {
 	CarPublics car;

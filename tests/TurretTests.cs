@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 22: the Dushka turret the player mans, and the scripted one
+// The Dushka turret the player mans, and the scripted one
 public class TurretTests : GameTest
 {
 	static Tirbar Dushka ()
