@@ -93,7 +93,7 @@ public class ChapterFlowTests : GameTest
 		StandIn.Run(seconds);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(level, PlayerPrefs.GetInt("CurrentLevelFalse"));
-		Assert.Equal(harder ? 1.5f : 1.1f, DifficultyManager.Difficulty2, 3);
+		Assert.Equal(harder ? 1.5f : 1.1f, DifficultyManager.Difficulty, 3);
 		Assert.Equal(harder, Logged("Analytics: win"));
 		Assert.Equal(page, MenuItemAmim.MainMeunuStt);
 		Assert.Equal(level == 9 ? 1 : 0, PlayerPrefs.GetInt("UnlockedExtreme"));
@@ -105,7 +105,7 @@ public class ChapterFlowTests : GameTest
 		Scene("Lvl01");
 		MNGR.player.Damage(100, null);
 		Assert.True(CameraManager.isOver);
-		Assert.Equal(1.05f, DifficultyManager.Difficulty2, 3);
+		Assert.Equal(1.05f, DifficultyManager.Difficulty, 3);
 		Assert.True(Logged("Analytics: gameOver"));
 		StandIn.Run(2.1f);
 		Assert.Equal("You Died", Menu.main.LoseLabel.text);
@@ -153,24 +153,24 @@ public class ChapterFlowTests : GameTest
 		PlayerPrefs.SetFloat("Difficulty", 1.9f);
 		Scene("Lvl01");
 		Assert.True(Logged("Statistics Loaded Level Lvl01"));
-		Assert.Equal(1.9f, DifficultyManager.Difficulty2);
+		Assert.Equal(1.9f, DifficultyManager.Difficulty);
 		DifficultyManager.MakeItHarder();
-		Assert.Equal(2, DifficultyManager.Difficulty2);
+		Assert.Equal(2, DifficultyManager.Difficulty);
 		Assert.Equal(2, PlayerPrefs.GetFloat("Difficulty"));
 		for (int i = 0; i < 40; i++) DifficultyManager.MakeItEasier();
-		Assert.Equal(0.5f, DifficultyManager.Difficulty2);
+		Assert.Equal(0.5f, DifficultyManager.Difficulty);
 		Assert.True(Logged("Analytics: win hardness=1.9, scene=Lvl01, graphicLvl=80"));
 
 		DifficultyManager.IsExtreme = true;
 		Scene("Lvl01");
-		Assert.Equal(2, DifficultyManager.Difficulty2);
+		Assert.Equal(2, DifficultyManager.Difficulty);
 		for (int i = 0; i < 10; i++) DifficultyManager.MakeItEasier();
-		Assert.Equal(1.6f, DifficultyManager.Difficulty2);
+		Assert.Equal(1.6f, DifficultyManager.Difficulty);
 		Assert.Equal(1.6f, PlayerPrefs.GetFloat("DifficultyEx"));
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("Difficulty"));
 
 		DifficultyManager._MakeEasyOnLoose = false;
 		DifficultyManager.MakeItEasier();
-		Assert.Equal(1.6f, DifficultyManager.Difficulty2);
+		Assert.Equal(1.6f, DifficultyManager.Difficulty);
 	}
 }

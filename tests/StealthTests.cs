@@ -80,7 +80,7 @@ public class StealthTests : GameTest
 		StandIn.Run(1.2f);
 		Assert.Equal(5, PlayerPrefs.GetInt("CurrentLevelFalse"));
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Equal(1.5f, DifficultyManager.Difficulty2, 3);
+		Assert.Equal(1.5f, DifficultyManager.Difficulty, 3);
 		Assert.Equal(1, MenuItemAmim.MainMeunuStt);
 	}
 }

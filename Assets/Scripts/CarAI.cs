@@ -10,7 +10,7 @@ using System.Collections;
 public class CarAI : MonoBehaviour
 {
 	private CarPublics CarP;
-	private PointManager TPM;
+	private PointManager TargetPM;
 	public GameObject Target;
 	private RaycastHit Hit;
 
@@ -33,7 +33,7 @@ public class CarAI : MonoBehaviour
 		Debug.Log("Difficulty");
 		PM = GetComponent<PointManager>();
 		if (Target != null)
-			TPM = Target.GetComponent<PointManager>();
+			TargetPM = Target.GetComponent<PointManager>();
 	}
 	
 	void Update()
@@ -64,7 +64,7 @@ public class CarAI : MonoBehaviour
 				if (PlayerAI)
 					CarP.Gas((CarP.MaxEnginePower + Vector3.Distance(transform.position, Camera.main.transform.position) * 2.2f) * Time.deltaTime);
 				else
-					CarP.Gas((CarP.MaxEnginePower + Vector3.Distance(transform.position, Camera.main.transform.position) * 2.2f) * Time.deltaTime*DifficultyManager.Difficulty2);
+					CarP.Gas((CarP.MaxEnginePower + Vector3.Distance(transform.position, Camera.main.transform.position) * 2.2f) * Time.deltaTime*DifficultyManager.Difficulty);
 
 			}
 			else CarP.Brake(10);
@@ -114,7 +114,7 @@ public class CarAI : MonoBehaviour
 		// exceeds 4.6.
 		if (CarIsBegan)
 		{
-			if (PM.PosValue > TPM.PosValue - DistToFallow)
+			if (PM.PosValue > TargetPM.PosValue - DistToFallow)
 				return true;
 		}
 		else
@@ -122,7 +122,7 @@ public class CarAI : MonoBehaviour
 			if (rigidbody.velocity.magnitude > 10)
 				CarIsBegan = true;
 
-			if (PM.PosValue > TPM.PosValue - DistToBegin)
+			if (PM.PosValue > TargetPM.PosValue - DistToBegin)
 				return true;
 
 		}

@@ -11,7 +11,7 @@ public class CarHitDoubter : MonoBehaviour
     {
         if (c.contacts.Length > 0 && c.contacts[0].otherCollider.gameObject.layer == 9)
         {
-            DoubtManager.Doubt += Statics.CarHitDoubterAmount * c.relativeVelocity.magnitude * DifficultyManager.Difficulty2;
+            DoubtManager.Doubt += Statics.CarHitDoubterAmount * c.relativeVelocity.magnitude * DifficultyManager.Difficulty;
             Debug.Log("Difficulty");
         }
         else if (c.contacts.Length > 0)

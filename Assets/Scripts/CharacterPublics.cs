@@ -52,7 +52,7 @@ public class CharacterPublics : MonoBehaviour {
         CA = GetComponent<CharacterAnimator>();
         TBT = GetComponent<TBTFight>();
         ApplyState();
-        Life *= DifficultyManager.Difficulty2;
+        Life *= DifficultyManager.Difficulty;
     }
     public void SetCollidersActive(bool a) {
         if (a) {

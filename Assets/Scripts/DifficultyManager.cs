@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DifficultyManager : MonoBehaviour 
 {
-    public static float Difficulty2 = 1.1f;
+    public static float Difficulty = 1.1f;
     private static float DifZarib;
 	private static float DiffMax = 2;
 	private static float DiffMin = 0.5f;
@@ -15,30 +15,30 @@ public class DifficultyManager : MonoBehaviour
         _MakeEasyOnLoose = MakeEasyOnLoose;
 		if (IsExtreme)
 		{
-			Difficulty2 = PlayerPrefs.GetFloat("DifficultyEx",DiffMax);
+			Difficulty = PlayerPrefs.GetFloat("DifficultyEx",DiffMax);
 		}
 		else
 		{
-			Difficulty2 = PlayerPrefs.GetFloat("Difficulty",1.1f);
+			Difficulty = PlayerPrefs.GetFloat("Difficulty",1.1f);
 		}
-		Debug.Log("Difficulty:" + Difficulty2);
+		Debug.Log("Difficulty:" + Difficulty);
         
 	}
     public static void MakeItHarder()
     {
         Statistics.Win();
-        if (Difficulty2 < DiffMax)
+        if (Difficulty < DiffMax)
         {
-            Difficulty2 += 0.4f;
+            Difficulty += 0.4f;
         }
-		Difficulty2 = Mathf.Min(Difficulty2,DiffMax);
+		Difficulty = Mathf.Min(Difficulty,DiffMax);
 		if (IsExtreme)
 		{
-			PlayerPrefs.SetFloat("DifficultyEx",Difficulty2);
+			PlayerPrefs.SetFloat("DifficultyEx",Difficulty);
 		}
 		else
 		{
-			PlayerPrefs.SetFloat("Difficulty",Difficulty2);
+			PlayerPrefs.SetFloat("Difficulty",Difficulty);
 		}
     }
 	
@@ -47,19 +47,19 @@ public class DifficultyManager : MonoBehaviour
 		Statistics.Lose();
 		if (!_MakeEasyOnLoose)
 			return;
-		if (Difficulty2 > DiffMin)
+		if (Difficulty > DiffMin)
 		{
-			Difficulty2 -= 0.05f;
+			Difficulty -= 0.05f;
 		}
 		if (IsExtreme)
 		{
-			Difficulty2 = Mathf.Max(Difficulty2, DiffMinEx);
-			PlayerPrefs.SetFloat("DifficultyEx",Difficulty2);
+			Difficulty = Mathf.Max(Difficulty, DiffMinEx);
+			PlayerPrefs.SetFloat("DifficultyEx",Difficulty);
 		}
 		else
 		{
-			Difficulty2 = Mathf.Max(Difficulty2, DiffMin);
-			PlayerPrefs.SetFloat("Difficulty",Difficulty2);
+			Difficulty = Mathf.Max(Difficulty, DiffMin);
+			PlayerPrefs.SetFloat("Difficulty",Difficulty);
 		}
     }
 	

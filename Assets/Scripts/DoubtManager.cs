@@ -22,7 +22,7 @@ public class DoubtManager : MonoBehaviour
     {
         if (Car.velocity.magnitude > 11f || Car.velocity.magnitude < 5f)
         {
-            Doubt += Statics.SpeedDoubterAmount * Time.deltaTime * DifficultyManager.Difficulty2;
+            Doubt += Statics.SpeedDoubterAmount * Time.deltaTime * DifficultyManager.Difficulty;
             
         }
         if (Doubt < 1f)
@@ -38,7 +38,7 @@ public class DoubtManager : MonoBehaviour
         if (Doubt >= 1f)
         {
             IdleShooting.StartShooting = true;
-            MNGR.player.Damage(5 * Time.deltaTime / DifficultyManager.Difficulty2, null);
+            MNGR.player.Damage(5 * Time.deltaTime / DifficultyManager.Difficulty, null);
         }
         else if (CarPM.CurrentPoint >= 106)
         {

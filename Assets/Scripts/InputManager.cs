@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class InputManager : MonoBehaviour {
 	// Use this for initialization
-	private Stater Str;
+	private Stater Sttr;
 
 	//MousePos
 	private Vector3 MFirstPos,MDeltaPos,JSMainPos;
@@ -27,7 +27,7 @@ public class InputManager : MonoBehaviour {
 	
 	public static bool Button0,Button1,Button2;
 	void Start () {
-		Str = this.GetComponent<Stater>();
+		Sttr = this.GetComponent<Stater>();
 	}
 	
 	void OnEnable()
@@ -84,8 +84,8 @@ public class InputManager : MonoBehaviour {
 		
 		CameraAngler.VectorAngle += Tirbar.CalcGunDrag(MDeltaPos);
 		
-		if(Button1 && Str.enabled)
-			Str.ManageState(false);
+		if(Button1 && Sttr.enabled)
+			Sttr.ManageState(false);
 		
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Lvl06_InputManager : MonoBehaviour
 {
-	private bool VR;
+	private bool CorrectSide;
 	private bool isRight;
 	private Vector3 StartPos;
 	private Vector3 MDeltaPos;
@@ -85,7 +85,7 @@ public class Lvl06_InputManager : MonoBehaviour
 				isRight = false;
 			}
 
-            VR = ((CameraManager.Sttr.States[CameraManager.Sttr.CurrentState].isInSangar & isRight) ||
+            CorrectSide = ((CameraManager.Sttr.States[CameraManager.Sttr.CurrentState].isInSangar & isRight) ||
                 (!CameraManager.Sttr.States[CameraManager.Sttr.CurrentState].isInSangar & !isRight));
 
             CameraManager.Sttr.ManageState(false);
@@ -98,7 +98,7 @@ public class Lvl06_InputManager : MonoBehaviour
 
 	public bool CanExit ()
 	{
-		return VR;
+		return CorrectSide;
 	}
 
 	void CheckForAutoState ()

@@ -45,13 +45,13 @@ public class MenugraphicManager : MonoBehaviour {
 		for(int i = 0;i <= 4;i++){
 			PM.GetObject(PoolObj.MenuPookeh).GetComponent<MenuPukeh>().SetMaterial(LowMat);
 			
-			PookeMirror temp = PM.GetObject(PoolObj.MenuPookehR).GetComponent<PookeMirror>();
-			temp.gameObject.SetActive(false);
-			temp.SetMaterial(LowMat);
+			PookeMirror Mirror = PM.GetObject(PoolObj.MenuPookehR).GetComponent<PookeMirror>();
+			Mirror.gameObject.SetActive(false);
+			Mirror.SetMaterial(LowMat);
 		}
 
-		foreach(GameObject tmpTarget in ParticleSystems){
-			tmpTarget.SetActive(false);
+		foreach(GameObject ParticleObj in ParticleSystems){
+			ParticleObj.SetActive(false);
 		}
 	}
 
@@ -61,13 +61,13 @@ public class MenugraphicManager : MonoBehaviour {
 		for(int i = 0;i <= 4;i++){
 			PM.GetObject(PoolObj.MenuPookeh).GetComponent<MenuPukeh>().SetMaterial(HighMat);
 			
-			PookeMirror temp = PM.GetObject(PoolObj.MenuPookehR).GetComponent<PookeMirror>();
-			temp.gameObject.SetActive(false);
-			temp.SetMaterial(HighMat);
+			PookeMirror Mirror = PM.GetObject(PoolObj.MenuPookehR).GetComponent<PookeMirror>();
+			Mirror.gameObject.SetActive(false);
+			Mirror.SetMaterial(HighMat);
 		}
 
-		foreach(GameObject tmpTarget in ParticleSystems){
-			tmpTarget.SetActive(true);
+		foreach(GameObject ParticleObj in ParticleSystems){
+			ParticleObj.SetActive(true);
 		}
 	}
 }

@@ -98,7 +98,7 @@ public class Player : MonoBehaviour
             {
                 Debug.Log("Dmg2");
             }
-            Life -= DMG * Statics.EnemyBulletDamageZarib * DifficultyManager.Difficulty2;
+            Life -= DMG * Statics.EnemyBulletDamageZarib * DifficultyManager.Difficulty;
             if (UnityEngine.Random.Range(0, 11) > 8 && LastTimeBreath < Time.time)
             {
                 LastTimeBreath = Time.time + 3f;

@@ -78,7 +78,7 @@ public class PublicFunctions : MonoBehaviour
         if (isPlayer)
             Miss = new Vector3(Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss), Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss), Random.Range(-Statics.PlayerBulletMiss, Statics.PlayerBulletMiss));
         else
-            Miss = new Vector3(Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss)) / DifficultyManager.Difficulty2;
+            Miss = new Vector3(Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss), Random.Range(-Statics.EnemyBulletMiss, Statics.EnemyBulletMiss)) / DifficultyManager.Difficulty;
         if (Time.timeScale >= 1)
         {
             if (Physics.Raycast(Pos, Rot.normalized + Miss, out Hit, Mathf.Infinity, ShootingMask))

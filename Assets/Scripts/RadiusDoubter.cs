@@ -15,7 +15,7 @@ public class RadiusDoubter : MonoBehaviour
     {
         if (Vector3.Distance(MNGR.PlayerGObj.transform.position, transform.position) < Radius)
         {
-            DoubtManager.Doubt += DoubtZarib * Statics.RadiusDoubterAmount * Time.deltaTime * DifficultyManager.Difficulty2;
+            DoubtManager.Doubt += DoubtZarib * Statics.RadiusDoubterAmount * Time.deltaTime * DifficultyManager.Difficulty;
             Debug.Log("Difficulty");
         }
 	}

@@ -19,7 +19,7 @@ public class TBTFight : MonoBehaviour
 	bool IsRHoldReleased;
 	string lastHolding = "";
 	string IsAttack = "";
-	Vector2 TmpV2;
+	Vector2 DragVec;
 	Vector4[] FingersInfo = new Vector4[10];
 	float DragPixelDist = Screen.height / 5;
 	bool SlowedDownTime;
@@ -84,10 +84,10 @@ public class TBTFight : MonoBehaviour
 			}
 			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
 				continue;
-			TmpV2 = t.position - new Vector2(FingersInfo[t.fingerId].x, FingersInfo[t.fingerId].y);
+			DragVec = t.position - new Vector2(FingersInfo[t.fingerId].x, FingersInfo[t.fingerId].y);
 			if (FingersInfo[t.fingerId].x > Screen.width / 2)
 			{
-				if (TmpV2.magnitude < DragPixelDist)
+				if (DragVec.magnitude < DragPixelDist)
 				{
 					IsRHold = true;
 				}
@@ -115,7 +115,7 @@ public class TBTFight : MonoBehaviour
 			}
 			else
 			{
-				if (TmpV2.magnitude < DragPixelDist)
+				if (DragVec.magnitude < DragPixelDist)
 				{
 					IsLHold = true;
 				}

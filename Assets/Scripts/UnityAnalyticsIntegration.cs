@@ -19,7 +19,7 @@ public class UnityAnalyticsIntegration : MonoBehaviour {
     public static void Win() {
         Debug.Log("AnalyticWin");
         Dictionary<string, object> pairs = new Dictionary<string, object>();
-        pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty2 * 10f)) / 10f);
+        pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty * 10f)) / 10f);
         pairs.Add("scene", Application.loadedLevelName);
         pairs.Add("graphicLvl", (Mathf.Round(GraphicManager.GraphicLevel/10f)*10f));
         UnityAnalytics.CustomEvent("win", pairs);
@@ -27,7 +27,7 @@ public class UnityAnalyticsIntegration : MonoBehaviour {
     public static void Lose() {
         Debug.Log("AnalyticLose");
         Dictionary<string, object> pairs = new Dictionary<string, object>();
-        pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty2 * 10f)) / 10f);
+        pairs.Add("hardness", (Mathf.Round(DifficultyManager.Difficulty * 10f)) / 10f);
         pairs.Add("scene", Application.loadedLevelName);
         pairs.Add("graphicLvl", (Mathf.Round(GraphicManager.GraphicLevel/10f)*10f));
         UnityAnalytics.CustomEvent("gameOver", pairs);

@@ -4,7 +4,7 @@ using System.Collections;
 public class lvl01_CarRandomVoices : MonoBehaviour 
 {
     public AudioClip[] ACs;
-    int R;
+    int WaitSeconds;
 	// Use this for initialization
 	void Start () 
     {
@@ -16,8 +16,8 @@ public class lvl01_CarRandomVoices : MonoBehaviour
         yield return new WaitForSeconds(8);
         while (gameObject.activeSelf)
         {
-            R = Random.Range(2, 5);
-            yield return new WaitForSeconds(R);
+            WaitSeconds = Random.Range(2, 5);
+            yield return new WaitForSeconds(WaitSeconds);
             int i = Random.Range(0, ACs.Length);
             audio.clip = ACs[i];
             audio.Play();
