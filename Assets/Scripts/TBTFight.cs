@@ -303,9 +303,9 @@ public class TBTFight : MonoBehaviour
 		lastHolding = anim;
 	}
 	
-	string RandomString (string[] sts)
+	string RandomString (string[] Choices)
 	{
-		return sts[Random.Range(0,sts.Length)];
+		return Choices[Random.Range(0,Choices.Length)];
 	}
 	
 	void GoIdle ()

@@ -25,7 +25,7 @@ public class lvl06_FeleshManager : MonoBehaviour
 
     IEnumerator Manage()
     {
-        yield return new WaitForSeconds(CameraManager.Sttr.States[c++].ExitAnim.length);
+        yield return new WaitForSeconds(CameraManager.Sttr.States[StateIndex++].ExitAnim.length);
        foreach(GameObject GO in Feleshes)
        {
            GO.SetActive(true);
@@ -35,7 +35,7 @@ public class lvl06_FeleshManager : MonoBehaviour
 
   public  GameObject[] Feleshes;
    public static GameObject[] FS;
-    int c = 1;
+    int StateIndex = 1;
     static lvl06_FeleshManager main;
     public static void Disable()
     {
