@@ -47,11 +47,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 		public static implicit operator bool (Object o) { return !IsNull(o); }
 
-		// at the end of the frame
-		public static void Destroy (Object o)
-		{
-			if (!IsNull(o)) StandIn.destroyQueue.Add(o);
-		}
 		public static void DestroyImmediate (Object o)
 		{
 			if (!IsNull(o)) o.DestroyNow();

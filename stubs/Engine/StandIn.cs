@@ -22,7 +22,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static bool Deferring;
 		internal static readonly List<Component> deferred = new List<Component>();
-		internal static readonly List<Object> destroyQueue = new List<Object>();
 		static object pendingLevel;
 		internal static int frameCount;
 
@@ -232,8 +231,6 @@ namespace UnityEngine
 			Resume(true);
 			foreach (Behaviour b in Live())
 				if (Runs(b)) b.Tick();
-			foreach (Object o in destroyQueue.ToArray()) Object.DestroyImmediate(o);
-			destroyQueue.Clear();
 			Input.EndFrame();
 			PlayerPrefs.Flush();
 			if (pendingLevel != null) { object l = pendingLevel; pendingLevel = null; Load(l); }
@@ -301,7 +298,7 @@ namespace UnityEngine
 		// no objects, and the engine's own state new
 		public static void Reset ()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear();
 			Resources.Clear(); Log.Clear();
 			pendingLevel = null; Deferring = false; deferred.Clear(); frameCount = 0;
 			Time.Reset();
