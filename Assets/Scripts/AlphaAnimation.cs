@@ -33,13 +33,12 @@ public class AlphaAnimation : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		DTime=Mathf.Min(0.04f,Time.unscaledDeltaTime);
 		if(FadeOut){
-			DTime=Mathf.Min(0.04f,Time.unscaledDeltaTime);
 			ThisColor.a+=-DTime*3;
 			Widget.color=ThisColor;
 		}
 		else{
-			DTime=Mathf.Min(0.04f,Time.unscaledDeltaTime);
 			ThisColor.a=Mathf.Min(1,ThisColor.a+DTime*3);
 			Widget.color=ThisColor;
 		}

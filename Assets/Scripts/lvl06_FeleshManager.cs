@@ -40,8 +40,7 @@ public class lvl06_FeleshManager : MonoBehaviour
     public static void Disable()
     {
         // a tap before the targets show cancels them
-        if (main.gameObject.activeSelf)
-            main.gameObject.SetActive(false);
+        main.gameObject.SetActive(false);
 
         foreach(GameObject GO in FS)
         GO.SetActive(false);
